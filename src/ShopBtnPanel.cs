@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ShopBtnPanel : MonoBehaviour {
+	
+	
+	
+	public GameObject pEnable;
+	
+	public GameObject[] pDisable;
+	
+	void Start () {
+		
+	}
+	
+	void OnClick ()
+	{
+		if (enabled)
+
+		{
+			for(int i = 0; i < pDisable.Length; i++){
+				NGUITools.SetActive(pDisable[i], false);
+				
+			}
+			
+			NGUITools.SetActive(pEnable, pEnable);
+			
+		}
+	}
+	
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class wpgroup : MonoBehaviour {
+	
+	public Transform[] weapons;
+}
