@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// Each test gets an empty world and a fresh data folder; objects are built as a scene load builds them.
+public abstract class Scene : IDisposable
+{
+	protected readonly string data = Path.Combine(Path.GetTempPath(), "petgame-tests-" + Guid.NewGuid().ToString("N"));
+	readonly TextWriter stdout = Console.Out;
+	protected readonly StringWriter log = new StringWriter();
+
+	protected Scene()
+	{
+		Engine.Reset(data);
+		Console.SetOut(log);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(stdout);
+		Engine.Reset(data);
+		Directory.Delete(data, true);
+	}
+
+	/// Runs build as a scene load: Awake and OnEnable once everything stands.
+	protected static void Build(Action build)
+	{
+		Engine.BeginScene();
+		build();
+		Engine.EndScene();
+	}
+
+	protected static GameObject Obj(string name, GameObject parent = null)
+	{
+		var go = new GameObject(name);
+		if (parent) go.transform.parent = parent.transform;
+		return go;
+	}
+
+	protected static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+
+	protected static Animation Clips(GameObject go, params string[] names)
+	{
+		Animation anim = go.animation ?? go.AddComponent<Animation>();
+		foreach (string name in names) anim.AddClip(new AnimationClip { name = name, length = 1f }, name);
+		return anim;
+	}
+
+	protected static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
+
+	protected static string Label(GameObject go) { return go.GetComponent<UILabel>().text; }
+}
