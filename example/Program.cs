@@ -86,7 +86,7 @@ static class Program
 				break;
 			case "position": Find(w[1]).transform.position = (Vector3)Parse(typeof(Vector3), w[2]); break;
 			case "scale": Find(w[1]).transform.localScale = (Vector3)Parse(typeof(Vector3), w[2]); break;
-			case "run": Engine.Run(Number(w[1])); break;
+			case "run": Run(Number(w[1])); break;
 			case "frames": for (int n = int.Parse(w[1]); n > 0; n--) Engine.Frame(); break;
 			case "click": Find(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
 			case "send": Send(Find(w[1]), w[2], w.Length > 3 ? Rest(line, 3) : null); break;
@@ -100,6 +100,18 @@ static class Program
 			case "prefs": foreach (string pref in PlayerPrefs.Dump()) Console.Out.WriteLine("  " + pref); break;
 			case "screen": foreach (string item in Engine.Drawn) Console.Out.WriteLine("  " + item); break;
 			default: throw new ArgumentException("unknown command " + w[0]);
+		}
+	}
+
+	/// Runs frames in step with the real clock, as the engine does, for the scripts that read it.
+	static void Run(float seconds)
+	{
+		var clock = System.Diagnostics.Stopwatch.StartNew();
+		for (int n = 1; n <= Math.Round(seconds / Engine.TimeStep) && !Engine.QuitRequested; n++)
+		{
+			Engine.Frame();
+			int ahead = (int)(n * Engine.TimeStep * 1000 - clock.ElapsedMilliseconds);
+			if (ahead > 0) System.Threading.Thread.Sleep(ahead);
 		}
 	}
 

@@ -10,6 +10,7 @@ public class CatBtn : MonoBehaviour
 	public Color colStart=Color.white;
 	bool downSleep;
 	GameObject cat;
+	public string idGamePrefab="2";
 	public enum Btn
 	{
 		Play,
@@ -98,8 +99,8 @@ public class CatBtn : MonoBehaviour
 	
 	IEnumerator WaitTimeWork(float _time,string _nameBtn)
 	{
-		float _meat=PlayerPrefs.GetFloat("MeatPl");
-		int _money=PlayerPrefs.GetInt("Money");
+		float _meat=PlayerPrefs.GetFloat(idGamePrefab+"MeatPl");
+		int _money=PlayerPrefs.GetInt(idGamePrefab+"Money");
 		
 		gameObject.renderer.material.color = col;
 		downBtn=true;

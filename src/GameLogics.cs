@@ -242,7 +242,7 @@ public class GameLogics: MonoBehaviour {
 				CBe.BtnColorE("Milk");
 				CBe.BtnColorE("Fish");
 				CBe.BtnColorE("Heal");
-				CBe.BtnColorE("Tiolet");
+				CBe.BtnColorE("Toilet");
 			}
 			Debug.Log(btnName);
 			break;

@@ -29,8 +29,8 @@ public class HomaLogic : MonoBehaviour {
 		Debug.Log("Milk");
 	}
 	
-	void Heat(){
-		Debug.Log("Heat");
+	void Heal(){
+		Debug.Log("Heal");
 	}
 	
 

@@ -15,6 +15,8 @@ public class Menu : MonoBehaviour {
     int costHeal = 0;
     // Получить установку Игра
     int costPlay = 0;
+    // Префаб сохранения игры
+    public string idGamePrefab = "2";
 
     /// <summary>
     /// ОНГУИ
@@ -28,7 +30,7 @@ public class Menu : MonoBehaviour {
                 MI.CntInt("Money", costM);
             }
             MenuTxr[] MTs = FindObjectsOfType(typeof(MenuTxr)) as MenuTxr[];
-            if (PlayerPrefs.GetFloat("MeatPl") > 1) {
+            if (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") > 1) {
                 costM++;
                 foreach (MenuInt MI in MIs) {
                     MI.CntInt("Money", costM);

@@ -52,4 +52,25 @@ public abstract class Scene : IDisposable
 	protected static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
 	protected static string Label(GameObject go) { return go.GetComponent<UILabel>().text; }
+
+	protected static GameObject Camera(Vector3 position)
+	{
+		GameObject cam = Obj("Camera");
+		cam.tag = "MainCamera";
+		cam.transform.position = position;
+		Add<Camera>(cam);
+		return cam;
+	}
+
+	/// A touch that begins over the object, moves by delta when given, and ends, as a finger does.
+	protected static void Touch(GameObject go, float dx = 0, float dy = 0)
+	{
+		Vector3 p = UnityEngine.Camera.main.WorldToScreenPoint(go.transform.position);
+		var at = new Vector2(p.x, p.y);
+		Engine.Touch(TouchPhase.Began, at, new Vector2());
+		Engine.Frame();
+		if (dx != 0 || dy != 0) { Engine.Touch(TouchPhase.Moved, at, new Vector2(dx, dy)); Engine.Frame(); }
+		Engine.Touch(TouchPhase.Ended, at, new Vector2());
+		Engine.Frame();
+	}
 }
