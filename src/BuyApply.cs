@@ -153,7 +153,8 @@ public class BuyApply : MonoBehaviour
 		int _money = PlayerPrefs.GetInt(idGamePrefab + "Money");
 		if(_money >= money)
 		{
-			 MIs[1].CntInt("Money", _money-=money);
+			_money-=money;
+			foreach (MenuInt MI in MIs) MI.CntInt("Money", _money);
 		
 		PlayerPrefs.SetInt (idGamePrefab + gameObject.tag, id);
 		Debug.Log("BuyClose" + product + id + "Cost = " + money +"; Est = "+ _money);

@@ -3,6 +3,7 @@ using UnityEngine;
 public class ProductFloor : MonoBehaviour {
     public GameObject galochlaGO,costGO;
     public int _id;
+    public string idGamePrefab = "2";
     public bool _pay = false, _start = false;
     private bool _select = false;
     void OnEnable () {
@@ -12,25 +13,25 @@ public class ProductFloor : MonoBehaviour {
     {
         galochlaGO.SetActive(false);
         _select = _start;
-        if (PlayerPrefs.HasKey("payFloor" + _id))
+        if (PlayerPrefs.HasKey(idGamePrefab + "payFloor" + _id))
         {
             try
             {
-                _pay = bool.Parse(PlayerPrefs.GetString("payFloor" + _id));
+                _pay = bool.Parse(PlayerPrefs.GetString(idGamePrefab + "payFloor" + _id));
                 costGO.SetActive(false);
             }
             catch {
-                Debug.LogError(gameObject.name + PlayerPrefs.GetString("payFloor" + _id) + _pay);
+                Debug.LogError(gameObject.name + PlayerPrefs.GetString(idGamePrefab + "payFloor" + _id) + _pay);
             }
-            Debug.LogError(gameObject.name + PlayerPrefs.GetString("payFloor" + _id) + _pay);
+            Debug.LogError(gameObject.name + PlayerPrefs.GetString(idGamePrefab + "payFloor" + _id) + _pay);
         }
         if (!_pay)
         {
             costGO.SetActive(true);
         }
-        if (PlayerPrefs.HasKey("floor")) {
-            Debug.LogError("FLOOR "+PlayerPrefs.GetInt("floor"));
-            if (_id == PlayerPrefs.GetInt("floor"))
+        if (PlayerPrefs.HasKey(idGamePrefab + "Floor")) {
+            Debug.LogError("FLOOR "+PlayerPrefs.GetInt(idGamePrefab + "Floor"));
+            if (_id == PlayerPrefs.GetInt(idGamePrefab + "Floor"))
             {
                 _select = true;
                 galochlaGO.SetActive(true);

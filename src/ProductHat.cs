@@ -3,6 +3,7 @@ using UnityEngine;
 public class ProductHat : MonoBehaviour {
     public GameObject costGO,galochlaGO;
     public int _id;
+    public string idGamePrefab = "2";
     public bool _pay = false, _start = false;
     private bool _select = false;
 	void OnEnable () {
@@ -12,25 +13,25 @@ public class ProductHat : MonoBehaviour {
     {
         galochlaGO.SetActive(false);
         _select = _start;
-        if (PlayerPrefs.HasKey("payHat" + _id))
+        if (PlayerPrefs.HasKey(idGamePrefab + "payHat" + _id))
         {
             try
             {
-                _pay = bool.Parse(PlayerPrefs.GetString("payHat" + _id));
+                _pay = bool.Parse(PlayerPrefs.GetString(idGamePrefab + "payHat" + _id));
                 costGO.SetActive(false);
             }
             catch {
-                Debug.LogError(gameObject.name + PlayerPrefs.GetString("payHat" + _id) + _pay);
+                Debug.LogError(gameObject.name + PlayerPrefs.GetString(idGamePrefab + "payHat" + _id) + _pay);
             }
-            Debug.LogError(gameObject.name + PlayerPrefs.GetString("payHat" + _id) + _pay);
+            Debug.LogError(gameObject.name + PlayerPrefs.GetString(idGamePrefab + "payHat" + _id) + _pay);
         }
         if (!_pay)
         {
             costGO.SetActive(true);
         }
-        if (PlayerPrefs.HasKey("hat")) {
-            Debug.LogError("Hat " + PlayerPrefs.GetInt("hat"));
-            if (_id == PlayerPrefs.GetInt("hat"))
+        if (PlayerPrefs.HasKey(idGamePrefab + "Hat")) {
+            Debug.LogError("Hat " + PlayerPrefs.GetInt(idGamePrefab + "Hat"));
+            if (_id == PlayerPrefs.GetInt(idGamePrefab + "Hat"))
             {
                 _select = true;
                 galochlaGO.SetActive(true);

@@ -3,6 +3,7 @@ using UnityEngine;
 public class ProductPlay : MonoBehaviour {
     public GameObject costGO,galochlaGO;
     public int _id;
+    public string idGamePrefab = "2";
     public bool _pay=false,_start=false;
     private bool _select=false;
     void OnEnable () {
@@ -12,26 +13,26 @@ public class ProductPlay : MonoBehaviour {
     {
         galochlaGO.SetActive(false);
         _select = _start;
-        if (PlayerPrefs.HasKey("play" + _id))
+        if (PlayerPrefs.HasKey(idGamePrefab + "payPlay" + _id))
         {
             try
             {
-                _pay = bool.Parse(PlayerPrefs.GetString("play" + _id));
+                _pay = bool.Parse(PlayerPrefs.GetString(idGamePrefab + "payPlay" + _id));
                 costGO.SetActive(false);
             }
             catch {
-                Debug.LogError(gameObject.name + PlayerPrefs.GetString("play" + _id)+ _pay);
+                Debug.LogError(gameObject.name + PlayerPrefs.GetString(idGamePrefab + "payPlay" + _id)+ _pay);
             }
-            Debug.LogError(gameObject.name + PlayerPrefs.GetString("play" + _id) + _pay);
+            Debug.LogError(gameObject.name + PlayerPrefs.GetString(idGamePrefab + "payPlay" + _id) + _pay);
         }
         Debug.LogError(!_pay);
         if (!_pay)
         {
             costGO.SetActive(true);
         }
-        if (PlayerPrefs.HasKey("play")) {
-            Debug.LogError("play " + PlayerPrefs.GetInt("play"));
-            if (_id == PlayerPrefs.GetInt("play"))
+        if (PlayerPrefs.HasKey(idGamePrefab + "Play")) {
+            Debug.LogError("play " + PlayerPrefs.GetInt(idGamePrefab + "Play"));
+            if (_id == PlayerPrefs.GetInt(idGamePrefab + "Play"))
             {
                 _select = true;
                 galochlaGO.SetActive(true);

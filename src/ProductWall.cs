@@ -3,6 +3,7 @@ using UnityEngine;
 public class ProductWall : MonoBehaviour {
     public GameObject galochlaGO,costGO;
     public int idWall;
+    public string idGamePrefab = "2";
     public bool payWall,startWall;
     private bool selectWall;
     void OnEnable () {
@@ -12,25 +13,25 @@ public class ProductWall : MonoBehaviour {
     {
         galochlaGO.SetActive(false);
         selectWall = startWall;
-        if (PlayerPrefs.HasKey("payWall" + idWall))
+        if (PlayerPrefs.HasKey(idGamePrefab + "payWall" + idWall))
         {
             try
             {
-                payWall = bool.Parse(PlayerPrefs.GetString("payWall" + idWall));
+                payWall = bool.Parse(PlayerPrefs.GetString(idGamePrefab + "payWall" + idWall));
                 costGO.SetActive(false);
             }
             catch {
-                Debug.LogError(gameObject.name + PlayerPrefs.GetString("payWall" + idWall) + payWall);
+                Debug.LogError(gameObject.name + PlayerPrefs.GetString(idGamePrefab + "payWall" + idWall) + payWall);
             }
-            Debug.LogError(gameObject.name + PlayerPrefs.GetString("payWall" + idWall) + payWall);
+            Debug.LogError(gameObject.name + PlayerPrefs.GetString(idGamePrefab + "payWall" + idWall) + payWall);
         }
         if (!payWall)
         {
             costGO.SetActive(true);
         }
-        if (PlayerPrefs.HasKey("wall")) {
-            Debug.LogError("WALL "+PlayerPrefs.GetInt("wall"));
-            if (idWall == PlayerPrefs.GetInt("wall"))
+        if (PlayerPrefs.HasKey(idGamePrefab + "Wall")) {
+            Debug.LogError("WALL "+PlayerPrefs.GetInt(idGamePrefab + "Wall"));
+            if (idWall == PlayerPrefs.GetInt(idGamePrefab + "Wall"))
             {
                 selectWall = true;
                 galochlaGO.SetActive(true);
