@@ -44,9 +44,9 @@ public class ProgressController : MonoBehaviour
 		{
 			Hero=_hero.transform;
 			
-			// Health comes from the RobotHealth string in PlayerPrefs and must parse as an
-			// integer.
-			currentHealth=int.Parse(PlayerPrefs.GetString("RobotHealth")); 
+			// Health comes from the RobotHealth string in PlayerPrefs, StartingHealth when none is
+			// saved.
+			currentHealth=int.Parse(PlayerPrefs.GetString("RobotHealth", StartingHealth.ToString())); 
 			
 			distanceFromStart=0;
 			

@@ -44,9 +44,9 @@ public class wpcontrol : MonoBehaviour {
 	
 	void ChangeWeaponPL(){
 		if(currentweapon != null){
-			Debug.Log("wep" + buttonInterface.monsterGO[0].wpIndex);
+			Debug.Log("wep" + buttonInterface.monsterGO[buttonInterface.monIndex].wpIndex);
 			
-			switch(buttonInterface.monsterGO[0].wpIndex)
+			switch(buttonInterface.monsterGO[buttonInterface.monIndex].wpIndex)
 			{
 				case "Axe01":
 					removeCurrentWeapon();

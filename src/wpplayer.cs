@@ -76,6 +76,7 @@ public class wpplayer : MonoBehaviour {
 		if(!monsterGO[monIndex].buyPlayer && money >= monsterGO[monIndex].costPlayer)
 		{
 			money -= monsterGO[monIndex].costPlayer;
+			PlayerPrefs.SetInt("moneyRun", money);
 			
             buyPlayerString = buyPlayerString + "," + monIndex;
             PlayerPrefs.SetString("buyPlayerString", buyPlayerString);
