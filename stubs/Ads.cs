@@ -14,18 +14,15 @@ public static class AdvertisementHandler
 	public enum AnimationOutType { FADE_OUT }
 	public enum LevelOfDebug { NONE, LOW }
 
-	public static string UnitId { get; private set; }
-	public static bool Enabled { get; private set; }
 	public static bool BannerShown { get; private set; }
 
 	public static void Instantiate(string unitId, AdvSize size, AdvOrientation orientation, Position vertical, Position horizontal,
 		bool test, AnimationInType animationIn, AnimationOutType animationOut, LevelOfDebug debug)
 	{
-		UnitId = unitId;
 		Console.Out.WriteLine("[ads] banner " + unitId + " " + size + " at " + vertical + " " + horizontal);
 	}
 
-	public static void EnableAds() { Enabled = true; Console.Out.WriteLine("[ads] enabled"); }
+	public static void EnableAds() { Console.Out.WriteLine("[ads] enabled"); }
 	public static void ShowAds() { BannerShown = true; Console.Out.WriteLine("[ads] banner shown"); }
 	public static void HideAds() { BannerShown = false; Console.Out.WriteLine("[ads] banner hidden"); }
 }

@@ -27,7 +27,6 @@ namespace UnityEngine
 		/// Builds the named scene's objects; the host sets it.
 		public static Action<string> SceneBuilder;
 		public static bool QuitRequested { get; internal set; }
-		public static int FrameCount { get { return frameCount; } }
 
 		/// Empties the world and points the saved values at dataPath (tests use a fresh folder).
 		public static void Reset(string dataPath)
@@ -155,15 +154,12 @@ namespace UnityEngine
 		{
 			co.steppedFrame = frameCount;
 			co.resumeAt = 0;
-			co.waitFor = null;
 			bool more;
 			try { more = co.routine.MoveNext(); }
 			catch (Exception e) { Report(e); more = false; }
 			if (!more) { co.done = true; co.owner.coroutines.Remove(co); return; }
 			object current = co.routine.Current;
 			if (current is WaitForSeconds w) co.resumeAt = Time.time + (double)w.seconds - 1e-4;
-			else if (current is Coroutine other) co.waitFor = other;
-			else if (current is IEnumerator nested) co.waitFor = co.owner.StartCoroutine(nested);
 		}
 
 		static bool Live(MonoBehaviour mb) { return !mb.IsDestroyed && mb.gameObject.activeInHierarchy; }
@@ -185,7 +181,7 @@ namespace UnityEngine
 					if (mb.started && mb.enabled && Live(mb)) Call(mb, callback);
 			foreach (MonoBehaviour mb in behaviours)
 				foreach (Coroutine co in mb.coroutines.ToArray())
-					if (!co.done && Live(mb) && co.steppedFrame < frameCount && Time.time >= co.resumeAt && (co.waitFor == null || co.waitFor.done))
+					if (!co.done && Live(mb) && co.steppedFrame < frameCount && Time.time >= co.resumeAt)
 						Step(co);
 			Triggers();
 			GUI.BeginFrame();

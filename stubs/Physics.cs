@@ -57,9 +57,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
-		public Transform transform { get { return collider ? collider.transform : null; } }
 	}
 
 	public class Collider : Component
@@ -133,7 +130,7 @@ namespace UnityEngine
 				if (t >= 0 && t <= distance && t < best)
 				{
 					best = t;
-					hitInfo = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t };
+					hitInfo = new RaycastHit { collider = c };
 				}
 			}
 			return hitInfo.collider != null;

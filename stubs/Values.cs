@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public override string ToString() { return "(" + x.ToString("0.0#", CultureInfo.InvariantCulture) + ", " + y.ToString("0.0#", CultureInfo.InvariantCulture) + ")"; }
 	}
 
 	public struct Vector3
@@ -91,7 +90,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, Backspace }
+	public enum KeyCode { None, Escape }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum QueueMode { CompleteOthers, PlayNow }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

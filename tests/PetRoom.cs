@@ -58,13 +58,13 @@ public class PetRoomTests : Scene
 {
 	Room room;
 
-	public static TheoryData<Type, Type, string> Pets = new TheoryData<Type, Type, string>
+	public static TheoryData<Type, string> Pets = new TheoryData<Type, string>
 	{
-		{ typeof(GameLogics), typeof(LampSleep), "Dog" },
-		{ typeof(GameLogicsCat), typeof(LampSleepCat), "Cat" },
-		{ typeof(GameLogicsHoma), typeof(LampSleepHoma), null },
-		{ typeof(GameLogicsOwl), typeof(LampSleepOwl), "Owl" },
-		{ typeof(GameLogicsTurtle), typeof(LampSleepTurtle), "Turtle" },
+		{ typeof(GameLogics), "Dog" },
+		{ typeof(GameLogicsCat), "Cat" },
+		{ typeof(GameLogicsHoma), null },
+		{ typeof(GameLogicsOwl), "Owl" },
+		{ typeof(GameLogicsTurtle), "Turtle" },
 	};
 
 	void Pet(Type logic, string suffix, Action more = null)
@@ -85,7 +85,7 @@ public class PetRoomTests : Scene
 	}
 
 	[Theory, MemberData(nameof(Pets))]
-	public void StartLoadsSavedValuesAndFeedingSpendsCoins(Type logic, Type lamp, string suffix)
+	public void StartLoadsSavedValuesAndFeedingSpendsCoins(Type logic, string suffix)
 	{
 		PlayerPrefs.SetInt("2Money", 20);
 		PlayerPrefs.SetFloat("2Weight", 2f);
@@ -113,7 +113,7 @@ public class PetRoomTests : Scene
 	}
 
 	[Theory, MemberData(nameof(Pets))]
-	public void PlayNeedsFoodAndEarnsCoins(Type logic, Type lamp, string suffix)
+	public void PlayNeedsFoodAndEarnsCoins(Type logic, string suffix)
 	{
 		PlayerPrefs.SetInt("2Money", 5);
 		Pet(logic, suffix);
@@ -136,7 +136,7 @@ public class PetRoomTests : Scene
 	}
 
 	[Theory, MemberData(nameof(Pets))]
-	public void HealCostsTenCoinsAndCries(Type logic, Type lamp, string suffix)
+	public void HealCostsTenCoinsAndCries(Type logic, string suffix)
 	{
 		PlayerPrefs.SetInt("2Money", 11);
 		PlayerPrefs.SetFloat("2HealPl", 40);
@@ -150,9 +150,10 @@ public class PetRoomTests : Scene
 	}
 
 	[Theory, MemberData(nameof(Pets))]
-	public void LampSleepAddsEnergyUntilWoken(Type logic, Type lamp, string suffix)
+	public void LampSleepAddsEnergyUntilWoken(Type logic, string suffix)
 	{
 		PlayerPrefs.SetFloat("2EnergyPl", 50);
+		Type lamp = logic.Assembly.GetType(logic.Name.Replace("GameLogics", "LampSleep"));
 		CatBtn toilet = null;
 		Pet(logic, suffix, () =>
 		{
@@ -176,7 +177,7 @@ public class PetRoomTests : Scene
 	}
 
 	[Theory, MemberData(nameof(Pets))]
-	public void ToiletMoneyMoreAndTalk(Type logic, Type lamp, string suffix)
+	public void ToiletMoneyMoreAndTalk(Type logic, string suffix)
 	{
 		PlayerPrefs.SetInt("2Money", 0);
 		Pet(logic, suffix);
