@@ -90,8 +90,8 @@ static class Program
 			case "frames": for (int n = int.Parse(w[1]); n > 0; n--) Engine.Frame(); break;
 			case "click": Find(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
 			case "send": Send(Find(w[1]), w[2], w.Length > 3 ? Rest(line, 3) : null); break;
-			case "tap": Touch(Find(w[1]), new Vector2()); break;
-			case "drag": Touch(Find(w[1]), new Vector2(Number(w[2]), Number(w[3]))); break;
+			case "tap": Engine.TouchOver(Find(w[1]), new Vector2()); break;
+			case "drag": Engine.TouchOver(Find(w[1]), new Vector2(Number(w[2]), Number(w[3]))); break;
 			case "tilt": Engine.Tilt(Number(w[1]), Number(w[2])); break;
 			case "key": Engine.KeyUp((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Engine.Frame(); break;
 			case "button": Engine.HoldButton(w[1]); Engine.Frame(); break;
@@ -240,23 +240,6 @@ static class Program
 	}
 
 	static System.Collections.Generic.IEnumerable<Component> GetComponents(this GameObject go) { return go.GetComponentsInChildren<Component>().Where(c => c.gameObject == go); }
-
-	/// A touch that begins over the object, moves by delta when given, and ends, seen through the main camera.
-	static void Touch(GameObject go, Vector2 delta)
-	{
-		Camera cam = Camera.main ?? throw new ArgumentException("no camera tagged MainCamera");
-		Vector3 p = cam.WorldToScreenPoint(go.transform.position);
-		var at = new Vector2(p.x, p.y);
-		Engine.Touch(TouchPhase.Began, at, new Vector2());
-		Engine.Frame();
-		if (delta.x != 0 || delta.y != 0)
-		{
-			Engine.Touch(TouchPhase.Moved, at, delta);
-			Engine.Frame();
-		}
-		Engine.Touch(TouchPhase.Ended, at, new Vector2());
-		Engine.Frame();
-	}
 
 	static void Show(GameObject go)
 	{

@@ -312,6 +312,24 @@ namespace UnityEngine
 			Input.mousePosition = new Vector3(position.x, position.y, 0);
 		}
 
+		/// A finger that begins over the object (seen through the main camera), moves by delta when
+		/// given, and ends: a frame for each phase.
+		public static void TouchOver(GameObject go, Vector2 delta)
+		{
+			Camera cam = Camera.main ?? throw new ArgumentException("no camera tagged MainCamera");
+			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+			var at = new Vector2(p.x, p.y);
+			Touch(TouchPhase.Began, at, new Vector2());
+			Frame();
+			if (delta.x != 0 || delta.y != 0)
+			{
+				Touch(TouchPhase.Moved, at, delta);
+				Frame();
+			}
+			Touch(TouchPhase.Ended, at, new Vector2());
+			Frame();
+		}
+
 		public static void KeyUp(KeyCode key) { Input.keysUp.Add(key); }
 		public static void HoldButton(string name) { Input.buttons.Add(name); }
 		public static void Tilt(float x, float y) { Input.acceleration = new Vector3(x, y, 0); }

@@ -62,15 +62,6 @@ public abstract class Scene : IDisposable
 		return cam;
 	}
 
-	/// A touch that begins over the object, moves by delta when given, and ends, as a finger does.
-	protected static void Touch(GameObject go, float dx = 0, float dy = 0)
-	{
-		Vector3 p = UnityEngine.Camera.main.WorldToScreenPoint(go.transform.position);
-		var at = new Vector2(p.x, p.y);
-		Engine.Touch(TouchPhase.Began, at, new Vector2());
-		Engine.Frame();
-		if (dx != 0 || dy != 0) { Engine.Touch(TouchPhase.Moved, at, new Vector2(dx, dy)); Engine.Frame(); }
-		Engine.Touch(TouchPhase.Ended, at, new Vector2());
-		Engine.Frame();
-	}
+	/// A finger over the object, as the host's tap and drag send it.
+	protected static void Touch(GameObject go, float dx = 0, float dy = 0) { Engine.TouchOver(go, new Vector2(dx, dy)); }
 }
