@@ -37,6 +37,7 @@ static class Program
 			string file = Path.Combine(scenes, name + ".txt");
 			if (File.Exists(file)) RunLines(File.ReadLines(file), name + ".txt");
 			else Console.Out.WriteLine("error: no scene file " + file);
+			if (building) { Engine.EndScene(); building = false; }
 		};
 		RunLines(args.Length > 1 ? File.ReadLines(args[1]) : ReadStdin(), args.Length > 1 ? args[1] : "stdin");
 		if (building) Engine.EndScene();
@@ -88,7 +89,7 @@ static class Program
 			case "scale": Find(w[1]).transform.localScale = (Vector3)Parse(typeof(Vector3), w[2]); break;
 			case "run": Run(Number(w[1])); break;
 			case "frames": for (int n = int.Parse(w[1]); n > 0; n--) Engine.Frame(); break;
-			case "click": Find(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
+			case "click": Clickable(Find(w[1])).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
 			case "send": Send(Find(w[1]), w[2], w.Length > 3 ? Rest(line, 3) : null); break;
 			case "tap": Engine.TouchOver(Find(w[1]), new Vector2()); break;
 			case "drag": Engine.TouchOver(Find(w[1]), new Vector2(Number(w[2]), Number(w[3]))); break;
@@ -135,6 +136,9 @@ static class Program
 	static System.Collections.Generic.IEnumerable<Transform> children(this Transform t) { return t.Cast<Transform>(); }
 
 	static GameObject Find(string path) { return Lookup(path) ?? throw new ArgumentException("no object " + path); }
+
+	/// The UI kit clicks an object only through its collider.
+	static GameObject Clickable(GameObject go) { return !go.collider || go.collider.enabled ? go : throw new ArgumentException(go.name + "'s collider is off: the click reaches nothing"); }
 
 	static GameObject Create(string path)
 	{
@@ -249,7 +253,7 @@ static class Program
 		if (go.guiText) text.Append(" text=\"" + go.guiText.text + "\" font=" + go.guiText.fontSize);
 		if (go.renderer) text.Append(" colour=" + go.renderer.material.color + " texture=" + (go.renderer.material.mainTexture ? go.renderer.material.mainTexture.name : "none"));
 		if (go.collider) text.Append(" collider=" + (go.collider.enabled ? "on" : "off"));
-		if (go.animation) text.Append(" animation=" + (go.animation.playing ?? "none"));
+		if (go.animation) text.Append(" animation=" + (go.animation.playing ?? "none") + go.animation.Cast<AnimationState>().Where(s => s.name == go.animation.playing).Select(s => " speed=" + s.speed).FirstOrDefault());
 		if (go.audio) text.Append(" audio=" + (go.audio.lastPlayed ? go.audio.lastPlayed.name : "none") + (go.audio.isPlaying ? " (playing)" : "") + " pitch=" + go.audio.pitch.ToString("0.###"));
 		Console.Out.WriteLine("  " + text);
 	}

@@ -45,7 +45,7 @@ public class _Gyroscope : MonoBehaviour
 			if(dir.x<0)
 				dir.x=0f;
 		
-		if(mY>3 && mY<360-rotateY*2 && dir.z>0)
+		if(mY>rotateY && mY<360-rotateY*2 && dir.z>0)
 			dir.z=0f;
 		if(!(mY>=0 && mY<=rotateY*2 || mY>360-rotateY && mY<=360))
 			if(dir.z<0)

@@ -188,6 +188,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours)
 				if (mb.started && mb.enabled && Live(mb)) Call(mb, "OnGUI");
 			Input.Clear();
+			GUI.click = null;
 			inFrame = false;
 			if (pendingLoad != null) { string name = pendingLoad; pendingLoad = null; LoadLevel(name); }
 		}

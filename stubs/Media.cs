@@ -47,7 +47,7 @@ namespace UnityEngine
 		internal override void AfterCopy() { material = material.Copy(); }
 	}
 
-	/// Immediate-mode GUI: what OnGUI draws in a frame is kept; a host click hits the first button under it.
+	/// Immediate-mode GUI: what OnGUI draws in a frame is kept; a host click, in its frame only, hits the first button under it.
 	public static class GUI
 	{
 		public delegate void WindowFunction(int id);
@@ -281,7 +281,7 @@ namespace UnityEngine
 			return recording != null && (looping || Time.time < startedAt + recording.length);
 		}
 
-		/// Fills a clip of lengthSec seconds at frequency from the device's first channel.
+		/// Records into a clip of lengthSec seconds at frequency from the device's first channel.
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
 		{
 			AudioClip input = Wav.Read(Source, "input");
@@ -298,7 +298,16 @@ namespace UnityEngine
 			return recording;
 		}
 
-		public static void End(string deviceName) { recording = null; }
+		/// Stops the recording: what the buffer holds past the time recorded stays silent.
+		public static void End(string deviceName)
+		{
+			if (recording != null)
+			{
+				int heard = Math.Clamp((int)((Time.time - startedAt) * recording.frequency), 0, recording.samples);
+				recording.SetData(new float[recording.samples - heard], heard);
+			}
+			recording = null;
+		}
 	}
 
 	public class WWW : IDisposable

@@ -168,7 +168,12 @@ namespace UnityEngine
 			else Engine.LoadLevel(Engine.SceneNames[index]);
 		}
 
-		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
+		public static void LoadLevel(string name)
+		{
+			if (!Engine.SceneNames.Contains(name)) Debug.LogError("Scene '" + name + "' is not in the build's scene list");
+			else Engine.LoadLevel(name);
+		}
+
 		public static void OpenURL(string url) { Console.Out.WriteLine("[OpenURL] " + url); }
 		public static void Quit() { Console.Out.WriteLine("[Quit]"); Engine.QuitRequested = true; }
 	}

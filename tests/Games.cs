@@ -75,7 +75,7 @@ public class GamesTests : Scene
 		Assert.InRange(board.transform.eulerAngles.x, 354.7f, 355.01f);
 		Engine.Tilt(-1, 0);
 		Engine.Run(3);
-		Assert.InRange(board.transform.eulerAngles.z, 3f, 3.3f);
+		Assert.InRange(board.transform.eulerAngles.z, 5f, 5.3f);
 
 		GameObject replay = button;
 		button.SetActive(true);

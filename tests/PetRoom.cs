@@ -426,6 +426,7 @@ public class PetRoomTests : Scene
 	[InlineData(typeof(AdvertisementManagerTur), "LobbyTurtle")]
 	public void BannerShowsOnlyInThePetsLobby(Type manager, string lobby)
 	{
+		Engine.SceneNames.AddRange(new[] { lobby, "Shop" });
 		Engine.SceneBuilder = name => Obj("ads").AddComponent(manager);
 		Application.LoadLevel(lobby);
 		Frames(1);

@@ -23,6 +23,7 @@ public class ShopTests : Scene
 	/// The room with its shop: coins shown first, then weight, as the scene's search may find them.
 	void Room()
 	{
+		Engine.SceneNames.Add("Lobby");
 		Engine.SceneBuilder = name =>
 		{
 			money = Obj("Money");
