@@ -253,7 +253,12 @@ static class Program
 		if (go.guiText) text.Append(" text=\"" + go.guiText.text + "\" font=" + go.guiText.fontSize);
 		if (go.renderer) text.Append(" colour=" + go.renderer.material.color + " texture=" + (go.renderer.material.mainTexture ? go.renderer.material.mainTexture.name : "none"));
 		if (go.collider) text.Append(" collider=" + (go.collider.enabled ? "on" : "off"));
-		if (go.animation) text.Append(" animation=" + (go.animation.playing ?? "none") + go.animation.Cast<AnimationState>().Where(s => s.name == go.animation.playing).Select(s => " speed=" + s.speed).FirstOrDefault());
+		if (go.animation)
+		{
+			string playing = go.animation.playing;
+			text.Append(" animation=" + (playing ?? "none"));
+			foreach (AnimationState state in go.animation) if (state.name == playing) text.Append(" speed=" + state.speed);
+		}
 		if (go.audio) text.Append(" audio=" + (go.audio.lastPlayed ? go.audio.lastPlayed.name : "none") + (go.audio.isPlaying ? " (playing)" : "") + " pitch=" + go.audio.pitch.ToString("0.###"));
 		Console.Out.WriteLine("  " + text);
 	}

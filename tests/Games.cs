@@ -5,15 +5,6 @@ using Xunit;
 
 public class GamesTests : Scene
 {
-	readonly List<string> loaded = new List<string>();
-
-	/// Scenes load through the host's builder; build makes the named scene's objects.
-	void Scenes(Action<string> build, params string[] names)
-	{
-		Engine.SceneNames = new List<string>(names);
-		Engine.SceneBuilder = name => { loaded.Add(name); build(name); };
-	}
-
 	static Collider Box(string name, Vector3 at, bool trigger = false)
 	{
 		Collider box = Add<Collider>(Obj(name));

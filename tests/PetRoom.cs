@@ -426,8 +426,7 @@ public class PetRoomTests : Scene
 	[InlineData(typeof(AdvertisementManagerTur), "LobbyTurtle")]
 	public void BannerShowsOnlyInThePetsLobby(Type manager, string lobby)
 	{
-		Engine.SceneNames.AddRange(new[] { lobby, "Shop" });
-		Engine.SceneBuilder = name => Obj("ads").AddComponent(manager);
+		Scenes(name => Obj("ads").AddComponent(manager), lobby, "Shop");
 		Application.LoadLevel(lobby);
 		Frames(1);
 		Assert.True(AdvertisementHandler.BannerShown);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -11,6 +12,7 @@ public abstract class Scene : IDisposable
 	protected readonly string data = Path.Combine(Path.GetTempPath(), "petgame-tests-" + Guid.NewGuid().ToString("N"));
 	readonly TextWriter stdout = Console.Out;
 	protected readonly StringWriter log = new StringWriter();
+	protected readonly List<string> loaded = new List<string>();
 
 	protected Scene()
 	{
@@ -31,6 +33,13 @@ public abstract class Scene : IDisposable
 		Engine.BeginScene();
 		build();
 		Engine.EndScene();
+	}
+
+	/// Scenes load through the host's builder; build makes the named scene's objects.
+	protected void Scenes(Action<string> build, params string[] names)
+	{
+		Engine.SceneNames = new List<string>(names);
+		Engine.SceneBuilder = name => { loaded.Add(name); build(name); };
 	}
 
 	protected static GameObject Obj(string name, GameObject parent = null)

@@ -23,8 +23,7 @@ public class ShopTests : Scene
 	/// The room with its shop: coins shown first, then weight, as the scene's search may find them.
 	void Room()
 	{
-		Engine.SceneNames.Add("Lobby");
-		Engine.SceneBuilder = name =>
+		Scenes(name =>
 		{
 			money = Obj("Money");
 			Add<UILabel>(money);
@@ -58,7 +57,7 @@ public class ShopTests : Scene
 			shop.collar = Products("collar");
 			shop.catSkin = Products("skin", true);
 			for (int id = 0; id < 2; id++) Item(shopPanel, "Wall", id, 30);
-		};
+		}, "Lobby");
 		Application.LoadLevel("Lobby");
 		Frames(1);
 	}
