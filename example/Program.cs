@@ -91,8 +91,8 @@ static class Program
 			case "frames": for (int n = int.Parse(w[1]); n > 0; n--) Engine.Frame(); break;
 			case "click": Clickable(Find(w[1])).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
 			case "send": Send(Find(w[1]), w[2], w.Length > 3 ? Rest(line, 3) : null); break;
-			case "tap": Engine.TouchOver(Find(w[1]), new Vector2()); break;
-			case "drag": Engine.TouchOver(Find(w[1]), new Vector2(Number(w[2]), Number(w[3]))); break;
+			case "tap": Engine.TouchOver(Find(w[1]), new Vector2(), w.Length > 2 ? int.Parse(w[2]) : 1); break;
+			case "drag": Engine.TouchOver(Find(w[1]), new Vector2(Number(w[2]), Number(w[3])), w.Length > 4 ? int.Parse(w[4]) : 1); break;
 			case "tilt": Engine.Tilt(Number(w[1]), Number(w[2])); break;
 			case "key": Engine.KeyUp((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Engine.Frame(); break;
 			case "button": Engine.HoldButton(w[1]); Engine.Frame(); break;

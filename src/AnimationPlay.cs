@@ -16,21 +16,21 @@ public class AnimationPlay : MonoBehaviour {
 		if(Input.touchCount > 0)
 		{
 		 int i = 0;
-		Vector2  tpos = Input.GetTouch(0).deltaPosition; 
 		
 		while (i < Input.touchCount) {
-			if (Input.GetTouch(0).phase == TouchPhase.Began) { // Нажатие
+			Vector2  tpos = Input.GetTouch(i).deltaPosition; 
+			if (Input.GetTouch(i).phase == TouchPhase.Began) { // Нажатие
 
                 Debug.Log("Began"); 
 			}
 
-			if (Input.GetTouch(0).phase == TouchPhase.Ended) { // отпускание
+			if (Input.GetTouch(i).phase == TouchPhase.Ended) { // отпускание
 
                 Debug.Log("End");
 		
 			}
 
-			if (Input.GetTouch(0).phase == TouchPhase.Moved) { // если тащим палец
+			if (Input.GetTouch(i).phase == TouchPhase.Moved) { // если тащим палец
 
                 Debug.Log("Move"); 
 				

@@ -33,13 +33,13 @@ public class CatAnimation : MonoBehaviour
 		{
 			for(int i=0; i<Input.touchCount; i++)
 			{
-				if(Input.GetTouch(0).phase==TouchPhase.Began)
+				if(Input.GetTouch(i).phase==TouchPhase.Began)
 				{
 					downMouse=true;
 					//Произведено событие нажатия на экран.
 				}
 				
-				if(Input.GetTouch(0).phase==TouchPhase.Ended)
+				if(Input.GetTouch(i).phase==TouchPhase.Ended)
 				{
 					if(!moveBtn)
 					{
@@ -55,14 +55,14 @@ public class CatAnimation : MonoBehaviour
 					//Событие отпускания кнопки.
 				}
 				
-				if(Input.GetTouch(0).phase==TouchPhase.Moved)
+				if(Input.GetTouch(i).phase==TouchPhase.Moved)
 				{
 					downBtn=false;
 					moveBtn=true;
 					//Палец перемещается.
 				}
 				
-				if(Input.GetTouch(0).phase==TouchPhase.Stationary)
+				if(Input.GetTouch(i).phase==TouchPhase.Stationary)
 				{
 					downMouse=false;
 				}

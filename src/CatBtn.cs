@@ -53,13 +53,13 @@ public class CatBtn : MonoBehaviour
 		{
 			for(int i=0; i<Input.touchCount; i++)
 			{
-				if(Input.GetTouch(0).phase==TouchPhase.Began)
+				if(Input.GetTouch(i).phase==TouchPhase.Began)
 				{
 					downMouse=true;
 					//Произведено событие нажатия на экран.
 				}
 				
-				if(Input.GetTouch(0).phase==TouchPhase.Ended)
+				if(Input.GetTouch(i).phase==TouchPhase.Ended)
 				{
 					downMouse=false;
 					BtnUpdate();

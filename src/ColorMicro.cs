@@ -28,11 +28,11 @@ public class ColorMicro : MonoBehaviour {
 		{
 			for(int i=0;i<Input.touchCount;i++)
 			{				
-				if(Input.GetTouch(0).phase == TouchPhase.Began)
+				if(Input.GetTouch(i).phase == TouchPhase.Began)
 				{
 					downMouse = true;
 				}
-				if(Input.GetTouch(0).phase == TouchPhase.Ended)
+				if(Input.GetTouch(i).phase == TouchPhase.Ended)
 				{
 					downMouse = false;
 					BtnShop();

@@ -1,6 +1,6 @@
 /*
- * Moves a CharacterController each physics step under accumulating gravity, jumping when grounded
- * and either the Jump button is held or a Jump message has set nJump.
+ * Moves a CharacterController each physics step under gravity that accumulates while airborne,
+ * jumping when grounded and either the Jump button is held or a Jump message has set nJump.
  */
 using UnityEngine;
  
@@ -24,6 +24,7 @@ public class FPSWalker : MonoBehaviour
          // pending and fires on the first grounded step.
          if(grounded)
          {
+              moveDirection.y = 0f;
               if (Input.GetButton ("Jump") || nJump)
               {
                       moveDirection.y = jumpSpeed;

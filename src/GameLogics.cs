@@ -251,10 +251,9 @@ public class GameLogics: MonoBehaviour {
 			break;
 		case "Meat":
 			Debug.LogError(cntMoney+"    "+_Meat+"   "+ PlayerPrefs.GetFloat(idGamePrefab+"MeatPl"));
-			// Feeding needs strictly more coins than the price and MeatPl below 100. With 3 coins
-			// and _Meat at 3 it fails; with 4 it leaves 1. The price is also the amount added to
-			// MeatPl.
-			if(cntMoney>_Meat&&(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100f))
+			// Feeding needs at least the price in coins and MeatPl below 100. With 3 coins and _Meat
+			// at 3 it leaves 0; with 2 it fails. The price is also the amount added to MeatPl.
+			if(cntMoney>=_Meat&&(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100f))
 			{
 				Debug.LogError(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl"));
 				cntMoney-= _Meat;//МОНЕТЫ "идёт вычеркивание"
@@ -267,9 +266,9 @@ public class GameLogics: MonoBehaviour {
 					MTe.AddBar("MeatPl", _Meat, _Meat);
 					MTe.AddBar("MousePl", -5f, 0);
 				}
+				catWeight+=0.0003f;
 				foreach (MenuInt MIss in MIs)
 				{
-					catWeight+=0.0003f;
 					MIss.CntWeight("Weight", catWeight);
 				}
 				StartCoroutine(WaitAnim(5f, "Success Dog"));
@@ -281,7 +280,7 @@ public class GameLogics: MonoBehaviour {
 			Debug.Log(btnName);
 			break;
 		case "Milk":
-			if(cntMoney>_Milk&&(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100f))
+			if(cntMoney>=_Milk&&(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100f))
 			{
 				cntMoney-= _Milk;//МОНЕТЫ "идёт вычеркивание"
 				foreach (MenuInt MIss in MIs)
@@ -293,10 +292,10 @@ public class GameLogics: MonoBehaviour {
 					MTe.AddBar("MeatPl", _Milk, _Milk);
 					MTe.AddBar("MousePl", -8f, 0);
 				}
+				catWeight+=0.0005f;
 				foreach (MenuInt MIss in MIs)
 				{
 					Debug.Log(PlayerPrefs.GetFloat(idGamePrefab+"EnergyPl")+" Energy");
-					catWeight+=0.0005f;
 					MIss.CntWeight("Weight", catWeight);
 				}
 				StartCoroutine(WaitAnim(5f, "Success Dog"));
@@ -308,7 +307,7 @@ public class GameLogics: MonoBehaviour {
 			Debug.Log(btnName);
 			break;
 		case "Fish":
-			if(cntMoney>_Fish&&(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100f))
+			if(cntMoney>=_Fish&&(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100f))
 			{
 				cntMoney-= _Fish;//МОНЕТЫ "идёт вычеркивание"
 				foreach (MenuInt MIss in MIs)
@@ -320,9 +319,9 @@ public class GameLogics: MonoBehaviour {
 					MTe.AddBar("MeatPl", _Fish, _Fish);
 					MTe.AddBar("MousePl", -55f, 0);
 				}
+				catWeight+=0.0009f;
 				foreach (MenuInt MIss in MIs)
 				{
-					catWeight+=0.0009f;
 					MIss.CntWeight("Weight", catWeight);
 				}
 				StartCoroutine(WaitAnim(5f, "Success Dog"));
@@ -334,8 +333,8 @@ public class GameLogics: MonoBehaviour {
 			Debug.Log(btnName);
 			break;
 		case "Heal":
-			// Healing costs a flat 10 and needs more than 10 coins, so 11 coins leave 1.
-			if(cntMoney>10)
+			// Healing costs a flat 10 and needs at least 10 coins, so 11 coins leave 1.
+			if(cntMoney>=10)
 			{
 				cntMoney-= 10;//МОНЕТЫ "идёт вычеркивание"
 				foreach (MenuInt MIss in MIs)
@@ -356,9 +355,10 @@ public class GameLogics: MonoBehaviour {
 			Debug.Log(btnName);
 			break;
 		case "Toilet":
+			cntMoney+=10;
 			foreach (MenuInt MIss in MIs)
 			{
-				MIss.CntInt("Money", cntMoney+=10);//МОНЕТЫ
+				MIss.CntInt("Money", cntMoney);//МОНЕТЫ
 			}
 			// Cleaning hides both the smoke and the button that triggers it.
 			smoke.SetActive(false);
@@ -366,9 +366,10 @@ public class GameLogics: MonoBehaviour {
 			Debug.Log(btnName);
 			break;
 		case "Money":
+			cntMoney+=5;
 			foreach (MenuInt MIss in MIs)
 			{
-				MIss.CntInt("Money", cntMoney+=5);//МОНЕТЫ
+				MIss.CntInt("Money", cntMoney);//МОНЕТЫ
 			}
 			// The coin bonus button is hidden after one collection.
 			moneyBtn.SetActive(false);
@@ -392,9 +393,8 @@ public class GameLogics: MonoBehaviour {
 	}
 	/// <summary>
 	/// For "play", "mouse" and "ball", plays the prop's own "play" clip together with a matching
-	/// pet clip. Any other name is played directly on the pet. The wait always lasts
-	/// animation.clip.length, the length of the component's default clip, before returning to "Idle
-	/// Dog".
+	/// pet clip. Any other name is played directly on the pet. The wait lasts _time seconds before
+	/// returning to "Idle Dog".
 	/// </summary>
 	IEnumerator WaitAnim(float _time, string _anim)
 	{
@@ -419,7 +419,7 @@ public class GameLogics: MonoBehaviour {
 		{
 			animation.PlayQueued(_anim, QueueMode.PlayNow);
 		}
-		yield return new WaitForSeconds(animation.clip.length);
+		yield return new WaitForSeconds(_time);
 		animation.Play("Idle Dog");
 	}
 	/// <summary>

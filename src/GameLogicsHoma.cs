@@ -217,7 +217,7 @@ public class GameLogicsHoma : MonoBehaviour {
 			break;
 		case "Meat":
 			Debug.LogError (cntMoney +"    "+ _Meat+"   "+PlayerPrefs.GetFloat(idGamePrefab+"MeatPl"));
-			if (cntMoney > _Meat&& PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100) 
+			if (cntMoney >= _Meat&& PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100) 
 			{
 				Debug.LogError(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl"));
 				cntMoney -= _Meat;
@@ -228,8 +228,8 @@ public class GameLogicsHoma : MonoBehaviour {
 					MT.AddBar("MeatPl",_Meat,_Meat);
 					MT.AddBar("MousePl",-5,0);
 				}
+				catWeight += 0.0003f;
 				foreach (MenuInt MI in MIs){
-					catWeight += 0.0003f;
 					MI.CntWeight("Weight",catWeight);
 				}
 				StartCoroutine (WaitAnim (5,"eda"));
@@ -238,7 +238,7 @@ public class GameLogicsHoma : MonoBehaviour {
 			Debug.Log (btnName);
 			break;
 		case "Milk":
-			if (cntMoney > _Milk&& PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100)
+			if (cntMoney >= _Milk&& PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100)
 			{
 				cntMoney -= _Milk;
 				foreach (MenuInt MI in MIs){
@@ -248,9 +248,9 @@ public class GameLogicsHoma : MonoBehaviour {
 					MT.AddBar("MeatPl",_Milk,_Milk);
 					MT.AddBar("MousePl",-8,0);
 				}
+				catWeight += 0.0005f;
 				foreach (MenuInt MI in MIs){
 					Debug.Log (PlayerPrefs.GetFloat(idGamePrefab+"EnergyPl")+" Energy");
-					catWeight += 0.0005f;
 					MI.CntWeight("Weight",catWeight);
 				}
 				StartCoroutine (WaitAnim (5,"voda"));
@@ -259,7 +259,7 @@ public class GameLogicsHoma : MonoBehaviour {
 			Debug.Log (btnName);
 			break;
 		case "Fish":
-			if (cntMoney > _Fish&& PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100)
+			if (cntMoney >= _Fish&& PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100)
 			{
 				cntMoney -= _Fish;
 				foreach (MenuInt MI in MIs){
@@ -269,8 +269,8 @@ public class GameLogicsHoma : MonoBehaviour {
 					MT.AddBar("MeatPl",_Fish,_Fish);
 					MT.AddBar("MousePl",-55,0);
 				}
+				catWeight += 0.0009f;
 				foreach (MenuInt MI in MIs){
-					catWeight += 0.0009f;
 					MI.CntWeight("Weight",catWeight);
 				}
 				StartCoroutine (WaitAnim (5,"eda"));
@@ -279,7 +279,7 @@ public class GameLogicsHoma : MonoBehaviour {
 			Debug.Log (btnName);
 			break;
 		case "Heal":
-			if (cntMoney > 10)
+			if (cntMoney >= 10)
 			{
 				cntMoney -= 10;
 				foreach (MenuInt MI in MIs){
@@ -295,16 +295,18 @@ public class GameLogicsHoma : MonoBehaviour {
 			Debug.Log (btnName);
 			break;
 		case "Toilet":
+			cntMoney += 10;
 			foreach(MenuInt MI in MIs){
-				MI.CntInt ("Money",cntMoney += 10);
+				MI.CntInt ("Money",cntMoney);
 			}
 			smoke.SetActive(false);
 			smokeBtn.SetActive(false);
 			Debug.Log (btnName);
 			break;
 		case "Money":
+			cntMoney += 5;
 			foreach(MenuInt MI in MIs){
-				MI.CntInt ("Money",cntMoney += 5);
+				MI.CntInt ("Money",cntMoney);
 			}
 			moneyBtn.SetActive (false);
 			Debug.Log (btnName);
@@ -344,7 +346,7 @@ public class GameLogicsHoma : MonoBehaviour {
 		{
 			animation.PlayQueued(_anim,QueueMode.PlayNow);
 		}
-		yield return new WaitForSeconds (animation.clip.length);
+		yield return new WaitForSeconds (_time);
 		animation.Play ("idle");
 	}
 	

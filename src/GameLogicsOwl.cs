@@ -200,7 +200,7 @@ public class GameLogicsOwl : MonoBehaviour {
             // Мясо
             case "Meat":
                 Debug.LogError(cntMoney + "    " + _Meat + "   " + PlayerPrefs.GetFloat(idGamePrefab + "MeatPl"));
-                if ((cntMoney > _Meat) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
+                if ((cntMoney >= _Meat) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
                     Debug.LogError(PlayerPrefs.GetFloat(idGamePrefab + "MeatPl"));
                     cntMoney = cntMoney - _Meat;
                     foreach (MenuInt MI in MIs) {
@@ -210,8 +210,8 @@ public class GameLogicsOwl : MonoBehaviour {
                         MT.AddBar("MeatPl", _Meat, _Meat);
                         MT.AddBar("MousePl", -5, 0);
                     }
+                    catWeight += 0.0003f;
                     foreach (MenuInt MI in MIs) {
-                        catWeight += 0.0003f;
                         MI.CntWeight("Weight", catWeight);
                     }
                     StartCoroutine(WaitAnim(5, "Success Owl"));
@@ -220,7 +220,7 @@ public class GameLogicsOwl : MonoBehaviour {
                     Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
             // Молоко
             case "Milk":
-                if ((cntMoney > _Milk) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
+                if ((cntMoney >= _Milk) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
                     cntMoney = cntMoney - _Milk;
                     foreach (MenuInt MI in MIs) {
                         MI.CntInt("Money", cntMoney);
@@ -229,9 +229,9 @@ public class GameLogicsOwl : MonoBehaviour {
                         MT.AddBar("MeatPl", _Milk, _Milk);
                         MT.AddBar("MousePl", -8, 0);
                     }
+                    catWeight += 0.0005f;
                     foreach (MenuInt MI in MIs) {
                         Debug.Log(PlayerPrefs.GetFloat(idGamePrefab + "EnergyPl") + " Energy");
-                        catWeight += 0.0005f;
                         MI.CntWeight("Weight", catWeight);
                     }
                     StartCoroutine(WaitAnim(5, "Success Owl"));
@@ -240,7 +240,7 @@ public class GameLogicsOwl : MonoBehaviour {
                     Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
             // Рыба
             case "Fish":
-                if ((cntMoney > _Fish) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
+                if ((cntMoney >= _Fish) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
                     cntMoney = cntMoney - _Fish;
                     foreach (MenuInt MI in MIs) {
                         MI.CntInt("Money", cntMoney);
@@ -249,8 +249,8 @@ public class GameLogicsOwl : MonoBehaviour {
                         MT.AddBar("MeatPl", _Fish, _Fish);
                         MT.AddBar("MousePl", -55, 0);
                     }
+                    catWeight += 0.0009f;
                     foreach (MenuInt MI in MIs) {
-                        catWeight += 0.0009f;
                         MI.CntWeight("Weight", catWeight);
                     }
                     StartCoroutine(WaitAnim(5, "Success Owl"));
@@ -259,7 +259,7 @@ public class GameLogicsOwl : MonoBehaviour {
                     Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
             // Вылечить
             case "Heal":
-                if ((cntMoney > 10)) {
+                if ((cntMoney >= 10)) {
                     cntMoney = cntMoney - 10;
                     foreach (MenuInt MI in MIs) {
                         MI.CntInt("Money", cntMoney);
@@ -274,16 +274,18 @@ public class GameLogicsOwl : MonoBehaviour {
                     Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
             // Убрать туалет
             case "Toilet":
+                cntMoney += 10;
                 foreach (MenuInt MI in MIs) {
-                    MI.CntInt("Money", cntMoney += 10);
+                    MI.CntInt("Money", cntMoney);
                 }
                 smoke.SetActive(false);
                 smokeBtn.SetActive(false);
                 Debug.Log(btnName); break;
             // Монеты
             case "Money":
+				cntMoney += 5;
 				foreach (MenuInt MI in MIs) {
-					MI.CntInt("Money", cntMoney += 5);
+					MI.CntInt("Money", cntMoney);
 				}
 
 				moneyBtn.SetActive(false);
@@ -320,7 +322,7 @@ public class GameLogicsOwl : MonoBehaviour {
         }
         else
             animation.PlayQueued(_anim, QueueMode.CompleteOthers);
-        yield return new WaitForSeconds(animation.clip.length);
+        yield return new WaitForSeconds(_time);
         animation.Play("Idle Owl");
     }
     

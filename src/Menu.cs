@@ -24,7 +24,7 @@ public class Menu : MonoBehaviour {
     void OnGUI() {
         if (GUI.Button(new Rect(10, 10, 100, 30), "DelKey")) PlayerPrefs.DeleteAll();
         if (GUI.Button(new Rect(150, 100, 100, 30), "Meat")) {
-            int costM = 1;
+            int costM = PlayerPrefs.GetInt(idGamePrefab + "Money");
             MenuInt[] MIs = FindObjectsOfType(typeof(MenuInt)) as MenuInt[];
             foreach (MenuInt MI in MIs) {
                 MI.CntInt("Money", costM);

@@ -34,7 +34,7 @@ public class MenuTxr : MonoBehaviour {
                 if (cntDay != 0)
                 {
                     #region Money
-                    if (PlayerPrefs.HasKey(idGamePrefab + "Money"))
+                    if (LB.ToString() == "MeatPl" && PlayerPrefs.HasKey(idGamePrefab + "Money"))
                     {
                         cntMoney = PlayerPrefs.GetInt(idGamePrefab+"Money");
                         cntMoney += 50;
@@ -44,11 +44,11 @@ public class MenuTxr : MonoBehaviour {
                         {
                             _mint.CntInt("Money", cntMoney);
                         }
+                        float fl = PlayerPrefs.GetFloat(idGamePrefab + "Weight");
+                        fl -= 0.005f;
                         foreach (MenuInt _mint in mint)
                         {
                             if (PlayerPrefs.HasKey(idGamePrefab + "Weight")) {
-                                float fl = PlayerPrefs.GetFloat(idGamePrefab + "Weight");
-                                fl -= 0.005f;
                                 _mint.CntWeight("Weight", fl);
                             }
                         }
@@ -90,7 +90,7 @@ public class MenuTxr : MonoBehaviour {
     {
         if (_name == LB.ToString())
         {
-            if (bar != 100 || _bar < 0)
+            if (bar != 100 || _bar < 0 || !PlayerPrefs.HasKey(idGamePrefab + _name))
             {
                 bar += _bar;
 

@@ -9,7 +9,7 @@ public class Money : MonoBehaviour {
         if (PlayerPrefs.HasKey("TimeGame"))
         {
             estTime = DateTime.Parse(PlayerPrefs.GetString("TimeGame"));
-            cntTime = DateTime.Now.Hour - estTime.Hour;
+            cntTime = (DateTime.Now.Date - estTime.Date).Days * 24 + DateTime.Now.Hour - estTime.Hour;
             if (cntTime > 0)
             {
                 money.SetActive(true);

@@ -106,15 +106,18 @@ public class ProgressController : MonoBehaviour
 	{
 		
 		// While the hero is alive but its reference is lost, Update looks up the Player-tagged
-		// object again each frame; after death it does nothing.
-		if(isDead || Hero == null) 
+		// object again each frame; after death or a win it does nothing.
+		if(isDead || hasWon || Hero == null) 
 		{
-			if(!isDead)
+			if(!isDead && !hasWon)
 			{
 				Hero = GameObject.FindGameObjectWithTag("Player").transform;
 			}
 			return;
 		}
+		
+		// The start block stands at the origin, so the hero's x is the distance run.
+		distanceFromStart=(int)Hero.position.x;
 	}
 	
 	void OnGUI ()
@@ -145,7 +148,7 @@ public class ProgressController : MonoBehaviour
 		// The quit button appears only outside the web player and the editor.
 		if(!Application.isWebPlayer && !Application.isEditor)
 		{
-			if (GUI.Button (new Rect (windowRect0.width / 2 - 100, windowRect0.height/2+60, 200, 40), "Покинуть игру"))
+			if (GUI.Button (new Rect (windowRect0.width / 2 - 100, windowRect0.height/2+110, 200, 40), "Покинуть игру"))
 				Application.Quit();
 		}
 	}
@@ -163,7 +166,7 @@ public class ProgressController : MonoBehaviour
 		}
 		if(!Application.isWebPlayer && !Application.isEditor)
 		{
-			if (GUI.Button (new Rect (windowRect0.width / 2 - 100, windowRect0.height/2+60, 200, 40), "Покинуть игру"))
+			if (GUI.Button (new Rect (windowRect0.width / 2 - 100, windowRect0.height/2+110, 200, 40), "Покинуть игру"))
 				Application.Quit();
 		}
 	}

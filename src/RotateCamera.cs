@@ -17,8 +17,8 @@ public class RotateCamera : MonoBehaviour {
 		{
 			for(int i=0; i<Input.touchCount; i++)
 			{
-				Vector2 _touch =  Input.GetTouch(0).deltaPosition;
-				if(Input.GetTouch(0).phase==TouchPhase.Moved)
+				Vector2 _touch =  Input.GetTouch(i).deltaPosition;
+				if(Input.GetTouch(i).phase==TouchPhase.Moved)
 				{
 					RightLeft(_touch.y);
 					RotateRightLeft(_touch.x);

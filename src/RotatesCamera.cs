@@ -7,8 +7,8 @@ public class RotatesCamera : MonoBehaviour {
     {
         if (Input.touchCount > 0) {
             for (int i = 0; i < Input.touchCount; i++) {
-                Vector2 touchDeltaP = Input.GetTouch(0).deltaPosition;
-                if (Input.GetTouch(0).phase == TouchPhase.Moved) {
+                Vector2 touchDeltaP = Input.GetTouch(i).deltaPosition;
+                if (Input.GetTouch(i).phase == TouchPhase.Moved) {
                     RightLeft(touchDeltaP.y);
                     RotateRightLeft(touchDeltaP.x);
                 }

@@ -306,28 +306,30 @@ namespace UnityEngine
 			finally { EndScene(); }
 		}
 
-		/// Host input for the next frame.
-		public static void Touch(TouchPhase phase, Vector2 position, Vector2 delta)
+		/// Host input for the next frame; fingers past the first rest still at the screen's corner.
+		public static void Touch(TouchPhase phase, Vector2 position, Vector2 delta, int fingers = 1)
 		{
-			Input.touches = new[] { new Touch { phase = phase, position = position, deltaPosition = delta } };
+			Input.touches = new Touch[fingers];
+			for (int i = 1; i < fingers; i++) Input.touches[i].phase = TouchPhase.Stationary;
+			Input.touches[0] = new Touch { phase = phase, position = position, deltaPosition = delta };
 			Input.mousePosition = new Vector3(position.x, position.y, 0);
 		}
 
 		/// A finger that begins over the object (seen through the main camera), moves by delta when
-		/// given, and ends: a frame for each phase.
-		public static void TouchOver(GameObject go, Vector2 delta)
+		/// given, and ends: a frame for each phase, while the other fingers rest.
+		public static void TouchOver(GameObject go, Vector2 delta, int fingers = 1)
 		{
 			Camera cam = Camera.main ?? throw new ArgumentException("no camera tagged MainCamera");
 			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
 			var at = new Vector2(p.x, p.y);
-			Touch(TouchPhase.Began, at, new Vector2());
+			Touch(TouchPhase.Began, at, new Vector2(), fingers);
 			Frame();
 			if (delta.x != 0 || delta.y != 0)
 			{
-				Touch(TouchPhase.Moved, at, delta);
+				Touch(TouchPhase.Moved, at, delta, fingers);
 				Frame();
 			}
-			Touch(TouchPhase.Ended, at, new Vector2());
+			Touch(TouchPhase.Ended, at, new Vector2(), fingers);
 			Frame();
 		}
 

@@ -209,6 +209,11 @@ public class GamesTests : Scene
 		Assert.True(hero.transform.position.y > 0.6f);
 		Engine.Run(2);
 		Assert.Equal(0.5f, hero.transform.position.y, 3);
+		hero.transform.position = new Vector3(30, 0.5f, 0); // off the edge: the fall starts slowly
+		Frames(1);
+		Assert.True(hero.transform.position.y > 0.4f);
+		hero.transform.position = new Vector3(0, 0.5f, 0); // back on the ground
+		Frames(1);
 		Engine.HoldButton("Jump");
 		Frames(2);
 		Assert.True(hero.transform.position.y > 0.6f);
@@ -230,12 +235,14 @@ public class GamesTests : Scene
 		progress.TakeDamage();
 		progress.Heal();
 		progress.TakeDamage();
+		GameObject.Find("hero").transform.position = new Vector3(12.5f, 0, 0);
 		Frames(1);
 		Assert.NotNull(GameObject.Find("hero"));
 		progress.TakeDamage();
 		Frames(1);
 		Assert.Null(GameObject.Find("hero"));
 		Assert.Contains(Engine.Drawn, item => item.StartsWith("Window 1"));
+		Assert.Contains(Engine.Drawn, item => item.Contains("пробежал 12 метров"));
 		Engine.GuiClick(400, 270);
 		Frames(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("currentDisk"));
@@ -246,6 +253,10 @@ public class GamesTests : Scene
 		Frames(1);
 		Assert.Null(GameObject.Find("hero"));
 		Assert.Contains(Engine.Drawn, item => item.Contains("Ты сделал это!"));
+		Assert.Equal("", errors.ToString());
+		Engine.GuiClick(400, 350); // the quit button, below the hangar button
+		Frames(1);
+		Assert.True(Engine.QuitRequested);
 	}
 
 	wpplayer Characters(params int[] costs)

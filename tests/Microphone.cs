@@ -49,7 +49,7 @@ public class MicrophoneTests : Scene
 	public void TapRecordsTrimsSavesAndThePetTalks()
 	{
 		Studio(Voice());
-		Touch(GameObject.Find("Micro"));
+		Touch(GameObject.Find("Micro"), fingers: 2); // one toggle for the finger lifted, the other resting
 		Engine.Run(0.2f);
 		Assert.Equal(Color.red, background.renderer.material.color);
 		Engine.Run(5f);

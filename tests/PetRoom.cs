@@ -13,8 +13,8 @@ public class Room
 	static readonly string[] HomaClips = { "listen", "idle", "slip", "play", "play1", "play1", "eda", "voda" };
 
 	/// The pet's clip for an action; the hamster's clips have names of their own. Owl and turtle queue
-	/// theirs behind the idle clip, so a test looks once idle (0.5 s) has run and before the wait of
-	/// the default clip (1 s) ends.
+	/// theirs behind the idle clip, so a test looks once idle (0.5 s) has run and before the action's
+	/// wait (5 or 6 s) ends.
 	public string Anim(string action) { return suffix == null ? HomaClips[Array.IndexOf(Clips, action)] : action + " " + suffix; }
 
 	public Room(Type logic, string suffix)
@@ -45,7 +45,7 @@ public class Room
 		logic.GetField("cry").SetValue(pet.GetComponent(logic), AudioClip.Create("cry", 10, 1, 10, false));
 	}
 
-	static GameObject Display(MenuInt.GuiTxt kind)
+	public static GameObject Display(MenuInt.GuiTxt kind)
 	{
 		var go = new GameObject(kind.ToString());
 		go.AddComponent<UILabel>();
@@ -99,13 +99,13 @@ public class PetRoomTests : Scene
 		Assert.Equal(17, PlayerPrefs.GetInt("2Money"));
 		Assert.Equal("17", Label(room.money));
 		Assert.Equal(13f, PlayerPrefs.GetFloat("2MeatPl"));
-		Assert.Equal(1.5006f, PlayerPrefs.GetFloat("2Weight"), 4); // once for each of the two displays
+		Assert.Equal(1.5003f, PlayerPrefs.GetFloat("2Weight"), 4); // once a meal, whatever the displays
 		Engine.Run(0.6f);
 		Assert.Equal(room.Anim("Success"), room.pet.animation.playing);
 
-		PlayerPrefs.SetInt("2Money", 3);
+		PlayerPrefs.SetInt("2Money", 2);
 		room.pet.SendMessage("Meat");
-		Assert.Equal(3, PlayerPrefs.GetInt("2Money"));
+		Assert.Equal(2, PlayerPrefs.GetInt("2Money"));
 		PlayerPrefs.SetInt("2Money", 50);
 		room.bars[0].AddBar("MeatPl", 100, 0);
 		room.pet.SendMessage("Fish");
@@ -125,7 +125,7 @@ public class PetRoomTests : Scene
 		Assert.Equal("play", room.play.animation.playing);
 		Engine.Run(0.6f);
 		Assert.Equal(room.Anim("Jump Up"), room.pet.animation.playing);
-		Engine.Run(0.6f);
+		Engine.Run(5.5f);
 		Assert.Equal(room.Anim("Idle"), room.pet.animation.playing);
 
 		room.pet.SendMessage("Play1");
@@ -180,7 +180,7 @@ public class PetRoomTests : Scene
 	public void ToiletMoneyMoreAndTalk(Type logic, string suffix)
 	{
 		PlayerPrefs.SetInt("2Money", 0);
-		Pet(logic, suffix);
+		Pet(logic, suffix, () => Room.Display(MenuInt.GuiTxt.Money)); // coins added once, whatever the displays
 		room.pet.SendMessage("Toilet");
 		Assert.Equal(10, PlayerPrefs.GetInt("2Money"));
 		Assert.False(room.smoke.activeSelf || room.smokeBtn.activeSelf);
@@ -201,18 +201,24 @@ public class PetRoomTests : Scene
 		PlayerPrefs.SetFloat("2Weight", 1f);
 		PlayerPrefs.SetFloat("2MeatPl", 80);
 		PlayerPrefs.SetString("2MeatPlTime", DateTime.Now.AddDays(-1).ToString());
+		PlayerPrefs.SetFloat("2MousePl", 80);
+		PlayerPrefs.SetString("2MousePlTime", DateTime.Now.AddDays(-1).ToString());
 		MenuTxr bar = null;
 		GameObject weight = null;
 		Build(() =>
 		{
 			bar = Add<MenuTxr>(Obj("bar"));
+			Add<MenuTxr>(Obj("mouse")).LB = MenuTxr.LineBar.MousePl;
+			Add<MenuTxr>(Obj("energy")).LB = MenuTxr.LineBar.EnergyPl;
 			weight = Obj("Weight");
 			Add<UILabel>(weight);
 			Add<MenuInt>(weight).txt = MenuInt.GuiTxt.Weight;
 		});
 		Frames(1);
 		Assert.Equal(50f, PlayerPrefs.GetFloat("2MeatPl"));
-		Assert.Equal(60, PlayerPrefs.GetInt("2Money"));
+		Assert.Equal(40f, PlayerPrefs.GetFloat("2MousePl"));
+		Assert.Equal(100f, PlayerPrefs.GetFloat("2EnergyPl")); // a full bar with no saved value is saved
+		Assert.Equal(60, PlayerPrefs.GetInt("2Money")); // the day's gift and weight loss once, whatever the bars
 		Assert.Equal(0.995f, PlayerPrefs.GetFloat("2Weight"), 4);
 		Assert.Equal(150f, bar.transform.localScale.x, 3);
 		bar.AddBar("MeatPl", -200, 0);
@@ -244,7 +250,7 @@ public class PetRoomTests : Scene
 		Engine.Run(2.1f);
 		Assert.False(play.downBtn);
 
-		Touch(sleep.gameObject);
+		Touch(sleep.gameObject, fingers: 2); // one toggle for the finger lifted, the other resting
 		Assert.True(room.night.activeSelf);
 		Touch(sleep.gameObject);
 		Assert.False(room.night.activeSelf);
@@ -327,6 +333,10 @@ public class PetRoomTests : Scene
 		Build(() => { coin = Obj("coin2"); coin.SetActive(false); Add<Money>(Obj("money2")).money = coin; });
 		Frames(1);
 		Assert.Equal(DateTime.Now.Hour > 0, coin.activeSelf);
+		PlayerPrefs.SetString("TimeGame", DateTime.Now.AddDays(-1).ToString());
+		Build(() => { coin = Obj("coin3"); coin.SetActive(false); Add<Money>(Obj("money3")).money = coin; });
+		Frames(1);
+		Assert.True(coin.activeSelf);
 	}
 
 	[Fact]
@@ -455,11 +465,13 @@ public class PetRoomTests : Scene
 	public void DebugMenuSpendsFoodAndClearsSaves()
 	{
 		PlayerPrefs.SetFloat("2MeatPl", 5);
-		Build(() => { Add<Menu>(Obj("menu")); Add<MenuTxr>(Obj("bar")); });
+		PlayerPrefs.SetInt("2Money", 20);
+		Build(() => { Add<Menu>(Obj("menu")); Add<MenuTxr>(Obj("bar")); Room.Display(MenuInt.GuiTxt.Money); });
 		Frames(1);
 		Engine.GuiClick(160, 110);
 		Frames(1);
 		Assert.Equal(4f, PlayerPrefs.GetFloat("2MeatPl"));
+		Assert.Equal(21, PlayerPrefs.GetInt("2Money"));
 		Engine.GuiClick(20, 20);
 		Frames(1);
 		Assert.False(PlayerPrefs.HasKey("2MeatPl"));

@@ -10,19 +10,21 @@ using Xunit;
 public abstract class Scene : IDisposable
 {
 	protected readonly string data = Path.Combine(Path.GetTempPath(), "petgame-tests-" + Guid.NewGuid().ToString("N"));
-	readonly TextWriter stdout = Console.Out;
-	protected readonly StringWriter log = new StringWriter();
+	readonly TextWriter stdout = Console.Out, stderr = Console.Error;
+	protected readonly StringWriter log = new StringWriter(), errors = new StringWriter();
 	protected readonly List<string> loaded = new List<string>();
 
 	protected Scene()
 	{
 		Engine.Reset(data);
 		Console.SetOut(log);
+		Console.SetError(errors);
 	}
 
 	public void Dispose()
 	{
 		Console.SetOut(stdout);
+		Console.SetError(stderr);
 		Engine.Reset(data);
 		Directory.Delete(data, true);
 	}
@@ -72,5 +74,5 @@ public abstract class Scene : IDisposable
 	}
 
 	/// A finger over the object, as the host's tap and drag send it.
-	protected static void Touch(GameObject go, float dx = 0, float dy = 0) { Engine.TouchOver(go, new Vector2(dx, dy)); }
+	protected static void Touch(GameObject go, float dx = 0, float dy = 0, int fingers = 1) { Engine.TouchOver(go, new Vector2(dx, dy), fingers); }
 }
