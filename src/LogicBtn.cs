@@ -35,7 +35,7 @@ public class LogicBtn : MonoBehaviour
 			if(bonus[i]._btnDisable)
 			{
 				bonus[i]._travelTime=bonus[i]._departureTime-DateTime.Now;
-				bonus[i]._time=((bonus[i]._travelTime.Days)*86400+(bonus[i]._travelTime.Hours)*3600+(bonus[i]._travelTime.Minutes)*60+bonus[i]._travelTime.Seconds);
+				bonus[i]._time=(int)bonus[i]._travelTime.TotalSeconds;
 				
 				// boolBtn records whether the label or the button is showing, so each swap happens
 				// once per transition instead of every frame.
