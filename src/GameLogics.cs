@@ -64,10 +64,10 @@ public class GameLogics: MonoBehaviour {
 		// The three arrays are collected once here. Displays, bars or buttons created later are
 		// never updated by this script.
 		MIs = FindObjectsOfType(typeof(MenuInt)) as MenuInt[];
-		foreach (MenuInt MIss in MIs)
+		foreach (MenuInt MI in MIs)
 		{
-			MIss.CntInt("Money", cntMoney);
-			MIss.CntWeight("Weight", catWeight);				
+			MI.CntInt("Money", cntMoney);
+			MI.CntWeight("Weight", catWeight);				
 		}
 		MTs = FindObjectsOfType(typeof(MenuTxr)) as MenuTxr[];				
 		CBs = FindObjectsOfType(typeof(CatBtn)) as CatBtn[];
@@ -144,16 +144,16 @@ public class GameLogics: MonoBehaviour {
 			if(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")>=6f)
 			{
 				cntMoney+= _Play;//МОНЕТЫ
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
-					MIss.CntInt("Money", cntMoney);//МОНЕТЫ
+					MI.CntInt("Money", cntMoney);//МОНЕТЫ
 				}
-				foreach (MenuTxr MTe in MTs)
+				foreach (MenuTxr MT in MTs)
 				{
-					MTe.AddBar("MeatPl", -6f, 0);
-					MTe.AddBar("EnergyPl", -6f, 0);
-					MTe.AddBar("HealPl", -5f, 0);
-					MTe.AddBar("MousePl", 10f, 0);
+					MT.AddBar("MeatPl", -6f, 0);
+					MT.AddBar("EnergyPl", -6f, 0);
+					MT.AddBar("HealPl", -5f, 0);
+					MT.AddBar("MousePl", 10f, 0);
 				}
 				StartCoroutine(WaitAnim(6f, "play"));
 			}
@@ -167,16 +167,16 @@ public class GameLogics: MonoBehaviour {
 			if(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")>=5f)
 			{
 				cntMoney+= _Mouse;
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
-					MIss.CntInt("Money", cntMoney);//МОНЕТЫ
+					MI.CntInt("Money", cntMoney);//МОНЕТЫ
 				}
-				foreach (MenuTxr MTe in MTs)
+				foreach (MenuTxr MT in MTs)
 				{
-					MTe.AddBar("MeatPl", -5f, 0);
-					MTe.AddBar("EnergyPl", -10f, 0);
-					MTe.AddBar("HealPl", -5f, 0);
-					MTe.AddBar("MousePl", 8f, 0);
+					MT.AddBar("MeatPl", -5f, 0);
+					MT.AddBar("EnergyPl", -10f, 0);
+					MT.AddBar("HealPl", -5f, 0);
+					MT.AddBar("MousePl", 8f, 0);
 				}
 				StartCoroutine(WaitAnim(6f, "mouse"));
 			}
@@ -190,16 +190,16 @@ public class GameLogics: MonoBehaviour {
 			if(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")>=4f)
 			{
 				cntMoney+= _Ball;
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
-					MIss.CntInt("Money", cntMoney);//МОНЕТЫ
+					MI.CntInt("Money", cntMoney);//МОНЕТЫ
 				}
-				foreach (MenuTxr MTe in MTs)
+				foreach (MenuTxr MT in MTs)
 				{
-					MTe.AddBar("MeatPl", -4f, 0);
-					MTe.AddBar("EnergyPl", -10f, 0);
-					MTe.AddBar("HealPl", -5f, 0);
-					MTe.AddBar("MousePl", 5f, 0);
+					MT.AddBar("MeatPl", -4f, 0);
+					MT.AddBar("EnergyPl", -10f, 0);
+					MT.AddBar("HealPl", -5f, 0);
+					MT.AddBar("MousePl", 5f, 0);
 				}
 				StartCoroutine(WaitAnim(5f, "ball"));
 			}
@@ -216,16 +216,16 @@ public class GameLogics: MonoBehaviour {
 			StartCoroutine(WaitSleep(1f, true));
 			night.SetActive(true);
 			// Greys the action buttons while asleep. The "DontSleep" case restores them.
-			foreach (CatBtn CBe in CBs)
+			foreach (CatBtn CB in CBs)
 			{
-				CBe.BtnColorD("Play");//Grey(невозможно нажать)//спит
-				CBe.BtnColorD("Mouse");
-				CBe.BtnColorD("Ball");
-				CBe.BtnColorD("Meat");
-				CBe.BtnColorD("Milk");
-				CBe.BtnColorD("Fish");
-				CBe.BtnColorD("Heal");
-				CBe.BtnColorD("Toilet");
+				CB.BtnColorD("Play");//Grey(невозможно нажать)//спит
+				CB.BtnColorD("Mouse");
+				CB.BtnColorD("Ball");
+				CB.BtnColorD("Meat");
+				CB.BtnColorD("Milk");
+				CB.BtnColorD("Fish");
+				CB.BtnColorD("Heal");
+				CB.BtnColorD("Toilet");
 			}
 			Debug.Log(btnName);
 			break;
@@ -233,16 +233,16 @@ public class GameLogics: MonoBehaviour {
 			StopAllCoroutines();
 			animation.Play("Idle Dog");
 			night.SetActive(false);
-			foreach (CatBtn CBe in CBs)
+			foreach (CatBtn CB in CBs)
 			{
-				CBe.BtnColorE("Play");
-				CBe.BtnColorE("Mouse");
-				CBe.BtnColorE("Ball");
-				CBe.BtnColorE("Meat");
-				CBe.BtnColorE("Milk");
-				CBe.BtnColorE("Fish");
-				CBe.BtnColorE("Heal");
-				CBe.BtnColorE("Toilet");
+				CB.BtnColorE("Play");
+				CB.BtnColorE("Mouse");
+				CB.BtnColorE("Ball");
+				CB.BtnColorE("Meat");
+				CB.BtnColorE("Milk");
+				CB.BtnColorE("Fish");
+				CB.BtnColorE("Heal");
+				CB.BtnColorE("Toilet");
 			}
 			Debug.Log(btnName);
 			break;
@@ -257,19 +257,19 @@ public class GameLogics: MonoBehaviour {
 			{
 				Debug.LogError(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl"));
 				cntMoney-= _Meat;//МОНЕТЫ "идёт вычеркивание"
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
-					MIss.CntInt("Money", cntMoney);//МОНЕТЫ
+					MI.CntInt("Money", cntMoney);//МОНЕТЫ
 				}				
-				foreach (MenuTxr MTe in MTs)
+				foreach (MenuTxr MT in MTs)
 				{
-					MTe.AddBar("MeatPl", _Meat, _Meat);
-					MTe.AddBar("MousePl", -5f, 0);
+					MT.AddBar("MeatPl", _Meat, _Meat);
+					MT.AddBar("MousePl", -5f, 0);
 				}
 				catWeight+=0.0003f;
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
-					MIss.CntWeight("Weight", catWeight);
+					MI.CntWeight("Weight", catWeight);
 				}
 				StartCoroutine(WaitAnim(5f, "Success Dog"));
 			}
@@ -283,20 +283,20 @@ public class GameLogics: MonoBehaviour {
 			if(cntMoney>=_Milk&&(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100f))
 			{
 				cntMoney-= _Milk;//МОНЕТЫ "идёт вычеркивание"
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
-					MIss.CntInt("Money", cntMoney);//МОНЕТЫ
+					MI.CntInt("Money", cntMoney);//МОНЕТЫ
 				}
-				foreach (MenuTxr MTe in MTs)
+				foreach (MenuTxr MT in MTs)
 				{
-					MTe.AddBar("MeatPl", _Milk, _Milk);
-					MTe.AddBar("MousePl", -8f, 0);
+					MT.AddBar("MeatPl", _Milk, _Milk);
+					MT.AddBar("MousePl", -8f, 0);
 				}
 				catWeight+=0.0005f;
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
 					Debug.Log(PlayerPrefs.GetFloat(idGamePrefab+"EnergyPl")+" Energy");
-					MIss.CntWeight("Weight", catWeight);
+					MI.CntWeight("Weight", catWeight);
 				}
 				StartCoroutine(WaitAnim(5f, "Success Dog"));
 			}
@@ -310,19 +310,19 @@ public class GameLogics: MonoBehaviour {
 			if(cntMoney>=_Fish&&(PlayerPrefs.GetFloat(idGamePrefab+"MeatPl")<100f))
 			{
 				cntMoney-= _Fish;//МОНЕТЫ "идёт вычеркивание"
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
-					MIss.CntInt("Money", cntMoney);//МОНЕТЫ
+					MI.CntInt("Money", cntMoney);//МОНЕТЫ
 				}
-				foreach (MenuTxr MTe in MTs)
+				foreach (MenuTxr MT in MTs)
 				{
-					MTe.AddBar("MeatPl", _Fish, _Fish);
-					MTe.AddBar("MousePl", -55f, 0);
+					MT.AddBar("MeatPl", _Fish, _Fish);
+					MT.AddBar("MousePl", -55f, 0);
 				}
 				catWeight+=0.0009f;
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
-					MIss.CntWeight("Weight", catWeight);
+					MI.CntWeight("Weight", catWeight);
 				}
 				StartCoroutine(WaitAnim(5f, "Success Dog"));
 			}
@@ -337,13 +337,13 @@ public class GameLogics: MonoBehaviour {
 			if(cntMoney>=10)
 			{
 				cntMoney-= 10;//МОНЕТЫ "идёт вычеркивание"
-				foreach (MenuInt MIss in MIs)
+				foreach (MenuInt MI in MIs)
 				{
-					MIss.CntInt("Money", cntMoney);//МОНЕТЫ
+					MI.CntInt("Money", cntMoney);//МОНЕТЫ
 				}
-				foreach (MenuTxr MTe in MTs)
+				foreach (MenuTxr MT in MTs)
 				{
-					MTe.AddBar("HealPl", 100f, 10);
+					MT.AddBar("HealPl", 100f, 10);
 				}
 				StartCoroutine(WaitAnim(5f, "Failure Dog"));
 				NGUITools.PlaySound(cry, 1f, 1f);
@@ -356,9 +356,9 @@ public class GameLogics: MonoBehaviour {
 			break;
 		case "Toilet":
 			cntMoney+=10;
-			foreach (MenuInt MIss in MIs)
+			foreach (MenuInt MI in MIs)
 			{
-				MIss.CntInt("Money", cntMoney);//МОНЕТЫ
+				MI.CntInt("Money", cntMoney);//МОНЕТЫ
 			}
 			// Cleaning hides both the smoke and the button that triggers it.
 			smoke.SetActive(false);
@@ -367,9 +367,9 @@ public class GameLogics: MonoBehaviour {
 			break;
 		case "Money":
 			cntMoney+=5;
-			foreach (MenuInt MIss in MIs)
+			foreach (MenuInt MI in MIs)
 			{
-				MIss.CntInt("Money", cntMoney);//МОНЕТЫ
+				MI.CntInt("Money", cntMoney);//МОНЕТЫ
 			}
 			// The coin bonus button is hidden after one collection.
 			moneyBtn.SetActive(false);
@@ -429,9 +429,9 @@ public class GameLogics: MonoBehaviour {
 	IEnumerator WaitSleep(float _time, bool _sleep)
 	{
 		yield return new WaitForSeconds(_time);
-		foreach (MenuTxr MTe in MTs)
+		foreach (MenuTxr MT in MTs)
 		{
-			MTe.AddBar("EnergyPl", 5f, 0);
+			MT.AddBar("EnergyPl", 5f, 0);
 		}
 		if (_sleep)
 			StartCoroutine(WaitSleep(_time, true));
