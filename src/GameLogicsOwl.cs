@@ -124,7 +124,7 @@ public class GameLogicsOwl : MonoBehaviour {
                     }
                     StartCoroutine(WaitAnim(6, "play"));
                 } else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет");
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
                 Debug.Log(btnName); break;
             // Игра 2
             case "Mouse":
@@ -142,7 +142,7 @@ public class GameLogicsOwl : MonoBehaviour {
                     StartCoroutine(WaitAnim(6, "mouse"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет");
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
                 Debug.Log(btnName); break;
             // Игра 3
             case "Ball":
@@ -159,7 +159,7 @@ public class GameLogicsOwl : MonoBehaviour {
                     }
                     StartCoroutine(WaitAnim(5, "ball"));
                 }
-                else Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                else Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Сон
             case "Sleep":
                 animation.Play("Sleep Owl");
@@ -217,7 +217,7 @@ public class GameLogicsOwl : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Owl"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Молоко
             case "Milk":
                 if ((cntMoney >= _Milk) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
@@ -237,7 +237,7 @@ public class GameLogicsOwl : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Owl"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Рыба
             case "Fish":
                 if ((cntMoney >= _Fish) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
@@ -256,10 +256,10 @@ public class GameLogicsOwl : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Owl"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Вылечить
             case "Heal":
-                if ((cntMoney >= 10)) {
+                if (cntMoney >= 10) {
                     cntMoney = cntMoney - 10;
                     foreach (MenuInt MI in MIs) {
                         MI.CntInt("Money", cntMoney);
@@ -271,7 +271,7 @@ public class GameLogicsOwl : MonoBehaviour {
                     NGUITools.PlaySound(cry);
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Убрать туалет
             case "Toilet":
                 cntMoney += 10;

@@ -125,7 +125,7 @@ public class GameLogicsTurtle : MonoBehaviour {
                     }
                     StartCoroutine(WaitAnim(6, "play"));
                 } else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет");
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
                 Debug.Log(btnName); break;
             // Игра 2
             case "Mouse":
@@ -143,7 +143,7 @@ public class GameLogicsTurtle : MonoBehaviour {
                     StartCoroutine(WaitAnim(6, "mouse"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет");
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
                 Debug.Log(btnName); break;
             // Игра 3
             case "Ball":
@@ -160,7 +160,7 @@ public class GameLogicsTurtle : MonoBehaviour {
                     }
                     StartCoroutine(WaitAnim(5, "ball"));
                 }
-                else Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                else Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Сон
             case "Sleep":
                 animation.Play("Sleep Turtle");
@@ -218,7 +218,7 @@ public class GameLogicsTurtle : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Turtle"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Молоко
             case "Milk":
                 if ((cntMoney >= _Milk) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
@@ -238,7 +238,7 @@ public class GameLogicsTurtle : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Turtle"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Рыба
             case "Fish":
                 if ((cntMoney >= _Fish) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
@@ -257,10 +257,10 @@ public class GameLogicsTurtle : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Turtle"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Вылечить
             case "Heal":
-                if ((cntMoney >= 10)) {
+                if (cntMoney >= 10) {
                     cntMoney = cntMoney - 10;
                     foreach (MenuInt MI in MIs) {
                         MI.CntInt("Money", cntMoney);
@@ -272,7 +272,7 @@ public class GameLogicsTurtle : MonoBehaviour {
                     NGUITools.PlaySound(cry);
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
             // Убрать туалет
             case "Toilet":
                 cntMoney += 10;

@@ -38,7 +38,7 @@ public class Menu : MonoBehaviour {
                 foreach (MenuTxr MT in MTs) {
                     MT.AddBar("MeatPl", -1, 0);
                 }
-            } else Debug.Log("Заходите завтра и Вам будет начислено " + 100 + " монет");
+            } else Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
 
         }
     }
