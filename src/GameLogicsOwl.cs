@@ -159,7 +159,8 @@ public class GameLogicsOwl : MonoBehaviour {
                     }
                     StartCoroutine(WaitAnim(5, "ball"));
                 }
-                else Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                else Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Сон
             case "Sleep":
                 animation.Play("Sleep Owl");
@@ -217,7 +218,8 @@ public class GameLogicsOwl : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Owl"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Молоко
             case "Milk":
                 if ((cntMoney >= _Milk) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
@@ -237,7 +239,8 @@ public class GameLogicsOwl : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Owl"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Рыба
             case "Fish":
                 if ((cntMoney >= _Fish) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
@@ -256,7 +259,8 @@ public class GameLogicsOwl : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Owl"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Вылечить
             case "Heal":
                 if (cntMoney >= 10) {
@@ -271,7 +275,8 @@ public class GameLogicsOwl : MonoBehaviour {
                     NGUITools.PlaySound(cry);
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Убрать туалет
             case "Toilet":
                 cntMoney += 10;

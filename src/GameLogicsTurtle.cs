@@ -160,7 +160,8 @@ public class GameLogicsTurtle : MonoBehaviour {
                     }
                     StartCoroutine(WaitAnim(5, "ball"));
                 }
-                else Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                else Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Сон
             case "Sleep":
                 animation.Play("Sleep Turtle");
@@ -218,7 +219,8 @@ public class GameLogicsTurtle : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Turtle"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Молоко
             case "Milk":
                 if ((cntMoney >= _Milk) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
@@ -238,7 +240,8 @@ public class GameLogicsTurtle : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Turtle"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Рыба
             case "Fish":
                 if ((cntMoney >= _Fish) && (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") < 100)) {
@@ -257,7 +260,8 @@ public class GameLogicsTurtle : MonoBehaviour {
                     StartCoroutine(WaitAnim(5, "Success Turtle"));
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Вылечить
             case "Heal":
                 if (cntMoney >= 10) {
@@ -272,7 +276,8 @@ public class GameLogicsTurtle : MonoBehaviour {
                     NGUITools.PlaySound(cry);
                 }
                 else
-                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет"); Debug.Log(btnName); break;
+                    Debug.Log("Заходите завтра и Вам будет начислено 100 монет");
+                Debug.Log(btnName); break;
             // Убрать туалет
             case "Toilet":
                 cntMoney += 10;
