@@ -35,12 +35,12 @@ public class ColorMicro : MonoBehaviour {
 				if(Input.GetTouch(i).phase == TouchPhase.Ended)
 				{
 					downMouse = false;
-					BtnShop();
+					BtnMicro();
 				}
 			}
 		}
 	}
-	void BtnShop()
+	void BtnMicro()
 	{
 		RaycastHit hit;
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
