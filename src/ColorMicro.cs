@@ -67,12 +67,12 @@ public class ColorMicro : MonoBehaviour {
 		
 		if(_micro)
 		{			
-			TweenColor tc = TweenColor.Begin(bGround, 0.15f, Color.red);
+			TweenColor.Begin(bGround, 0.15f, Color.red);
 			GetComponent<SingleMicrophoneCapture>().StartRec();
 		}
 		else
 		{
-			TweenColor tc = TweenColor.Begin(bGround, 0.15f, Color.white);
+			TweenColor.Begin(bGround, 0.15f, Color.white);
 			GetComponent<SingleMicrophoneCapture>().StopRec();
 		}
 		Debug.LogError("_micro"+_micro);
