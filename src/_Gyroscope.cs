@@ -55,9 +55,7 @@ public class _Gyroscope : MonoBehaviour
 		// Multiple the normalized direction by the speed
         dir *= Time.deltaTime * speed;
 		
-		float tr2=mX+dir.x;
-		float tr3 = mY+dir.z;
-		transform.eulerAngles =new Vector3 (tr2,0,tr3);
+		transform.eulerAngles =new Vector3 (mX+dir.x,0,mY+dir.z);
 		
     }
 }
