@@ -27,10 +27,10 @@ public class LevelEndScore : MonoBehaviour
 		
 		// The key is the level scene name; for example "12.34|2" shows a time of 12.3 and
 		// activates star1 and star2.
-		string[] a=PlayerPrefs.GetString(_nameLevelScene).Split('|');
-		float b;
+		string[] score=PlayerPrefs.GetString(_nameLevelScene).Split('|');
+		float time;
 		try{
-			b=float.Parse(a[0]);
+			time=float.Parse(score[0]);
 		}catch
 		{
 			// A missing or unparsable time leaves the display untouched and skips the MaxLevel
@@ -39,12 +39,11 @@ public class LevelEndScore : MonoBehaviour
 		}
 	  
 		if(startScene)
-			time_GO.gameObject.GetComponent<UILabel>().text=b.ToString("#.#");
+			time_GO.gameObject.GetComponent<UILabel>().text=time.ToString("#.#");
 		else
-			time_GO.gameObject.GetComponent<UILabel>().text="Time: "+ b.ToString("#.#");
+			time_GO.gameObject.GetComponent<UILabel>().text="Time: "+ time.ToString("#.#");
 		
-		string _boolStar = a[1];
-		switch(_boolStar)
+		switch(score[1])
 		{
 			case "3" :
 				NGUITools.SetActive(star1_GO, true);
@@ -59,9 +58,9 @@ public class LevelEndScore : MonoBehaviour
 				NGUITools.SetActive(star1_GO, true);
 			break;
 		}
-		int i=PlayerPrefs.GetInt("MaxLevel");
+		int maxLevel=PlayerPrefs.GetInt("MaxLevel");
 
-		if(i<Application.loadedLevel)
+		if(maxLevel<Application.loadedLevel)
 			PlayerPrefs.SetInt("MaxLevel",Application.loadedLevel);
 		
 		
