@@ -7,6 +7,6 @@ public class DontDestroy : MonoBehaviour
 {
 	void Awake () 
 	{  
-		DontDestroyOnLoad(transform.gameObject);
+		DontDestroyOnLoad(gameObject);
 	}
 }

@@ -29,7 +29,7 @@ public class GenerateLevel : MonoBehaviour
 			// and offsetX 2, the platforms sit at 1, 4 and 7. The int Random.Range gives y from 0
 			// to offsetY-1.
 			Instantiate (levelGr, new Vector3 
-			             (i*(levelGr.transform.localScale.x+offsetX)+(startGr.transform.localScale.x/2+levelGr.transform.localScale.x/2),
+			             (i*(levelGr.localScale.x+offsetX)+(startGr.localScale.x/2+levelGr.localScale.x/2),
 			              Random.Range(0,offsetY),0f), Quaternion.identity);
 		}
 		

@@ -39,9 +39,9 @@ public class LevelEndScore : MonoBehaviour
 		}
 	  
 		if(startScene)
-			time_GO.gameObject.GetComponent<UILabel>().text=time.ToString("#.#");
+			time_GO.GetComponent<UILabel>().text=time.ToString("#.#");
 		else
-			time_GO.gameObject.GetComponent<UILabel>().text="Time: "+ time.ToString("#.#");
+			time_GO.GetComponent<UILabel>().text="Time: "+ time.ToString("#.#");
 		
 		switch(score[1])
 		{

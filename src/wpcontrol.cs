@@ -38,7 +38,7 @@ public class wpcontrol : MonoBehaviour {
 		 
 		currentweapon.parent = null;
 		 
-		Destroy(currentweapon.transform.gameObject); 	
+		Destroy(currentweapon.gameObject); 	
 	}
 	
 	
