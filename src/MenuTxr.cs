@@ -39,17 +39,17 @@ public class MenuTxr : MonoBehaviour {
                         cntMoney = PlayerPrefs.GetInt(idGamePrefab+"Money");
                         cntMoney += 50;
                         PlayerPrefs.SetInt(idGamePrefab+"Money", cntMoney);
-                        MenuInt[] mint = (MenuInt[])FindObjectsOfType(typeof(MenuInt));
-                        foreach (MenuInt _mint in mint)
+                        MenuInt[] MIs = (MenuInt[])FindObjectsOfType(typeof(MenuInt));
+                        foreach (MenuInt MI in MIs)
                         {
-                            _mint.CntInt("Money", cntMoney);
+                            MI.CntInt("Money", cntMoney);
                         }
-                        float fl = PlayerPrefs.GetFloat(idGamePrefab + "Weight");
-                        fl -= 0.005f;
-                        foreach (MenuInt _mint in mint)
+                        float weight = PlayerPrefs.GetFloat(idGamePrefab + "Weight");
+                        weight -= 0.005f;
+                        foreach (MenuInt MI in MIs)
                         {
                             if (PlayerPrefs.HasKey(idGamePrefab + "Weight")) {
-                                _mint.CntWeight("Weight", fl);
+                                MI.CntWeight("Weight", weight);
                             }
                         }
                     }
