@@ -23,7 +23,7 @@ public class MenuTxt : MonoBehaviour {
     {
         if (txt.ToString() != "None")
         {
-            if (ln.ToString() == "Ru")
+            if (ln == "Ru")
             {
                 guiText.text = LT.SelectTxtRu(txt.ToString());
             }
