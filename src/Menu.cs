@@ -24,16 +24,16 @@ public class Menu : MonoBehaviour {
     void OnGUI() {
         if (GUI.Button(new Rect(10, 10, 100, 30), "DelKey")) PlayerPrefs.DeleteAll();
         if (GUI.Button(new Rect(150, 100, 100, 30), "Meat")) {
-            int costM = PlayerPrefs.GetInt(idGamePrefab + "Money");
+            int cntMoney = PlayerPrefs.GetInt(idGamePrefab + "Money");
             MenuInt[] MIs = FindObjectsOfType(typeof(MenuInt)) as MenuInt[];
             foreach (MenuInt MI in MIs) {
-                MI.CntInt("Money", costM);
+                MI.CntInt("Money", cntMoney);
             }
             MenuTxr[] MTs = FindObjectsOfType(typeof(MenuTxr)) as MenuTxr[];
             if (PlayerPrefs.GetFloat(idGamePrefab + "MeatPl") > 1) {
-                costM++;
+                cntMoney++;
                 foreach (MenuInt MI in MIs) {
-                    MI.CntInt("Money", costM);
+                    MI.CntInt("Money", cntMoney);
                 }
                 foreach (MenuTxr MT in MTs) {
                     MT.AddBar("MeatPl", -1, 0);
